@@ -1,0 +1,205 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Web;
+using System.Web.Services;
+using System.Xml;
+using TaldaVan.BusinessObjects;
+using TaldaVan.BusinessObjects.Configuration;
+using TaldaVan.PrinterDriver;
+using TaldaVan.Services;
+using TaldaVan.Services.Entities;
+using TaldaVan.Services.Interface;
+using TaldaVan.Services.Providers;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace TaldaVan.PrinterDriver.Controls
+{
+    /// <summary>
+    /// Interaction logic for SaveFaxControl.xaml
+    /// </summary>
+    public partial class SaveFaxControl : UserControl
+    {
+        private System.ComponentModel.BackgroundWorker _backgroundWorker = new System.ComponentModel.BackgroundWorker();
+
+
+        public SaveFaxControl()
+        {
+            InitializeComponent();
+            SaveFaxErrorEvent = EventManager.RegisterRoutedEvent("SaveFaxError", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(TaldaVan.PrinterDriver.Controls.LogInControl));
+            SaveFaxExitEvent = EventManager.RegisterRoutedEvent("SaveFaxExit", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(TaldaVan.PrinterDriver.Controls.LogInControl));
+            _backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(_backgroundWorker_SaveFax);
+            _backgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(_backgroundWorker_SaveFaxCompleted);
+        }
+
+        
+        public void SaveFax(SendFaxHelper helper)
+        {
+             _backgroundWorker.RunWorkerAsync(helper);
+            this.grdLoadingGrid.Visibility = Visibility.Visible;
+            this.grdSaveGrid.Visibility = Visibility.Hidden;
+        }
+
+        #region Events
+
+        public static RoutedEvent SaveFaxErrorEvent;
+        public event RoutedEventHandler SaveFaxError
+        {
+            add
+            {
+                AddHandler(SaveFaxErrorEvent, value);
+            }
+            remove
+            {
+                RemoveHandler(SaveFaxErrorEvent, value);
+            }
+        } // end
+
+        protected virtual void OnSaveFaxError()
+        {
+            RoutedEventArgs newEventArgs = new RoutedEventArgs();
+
+            newEventArgs.RoutedEvent = SaveFaxErrorEvent;
+            RaiseEvent(newEventArgs);
+        }
+
+        public static RoutedEvent SaveFaxExitEvent;
+        public event RoutedEventHandler SaveFaxExit
+        {
+            add
+            {
+                AddHandler(SaveFaxExitEvent, value);
+            }
+            remove
+            {
+                RemoveHandler(SaveFaxExitEvent, value);
+            }
+        } // end
+
+        protected virtual void OnSaveFaxExit()
+        {
+            RoutedEventArgs newEventArgs = new RoutedEventArgs();
+
+            newEventArgs.RoutedEvent = SaveFaxExitEvent;
+            RaiseEvent(newEventArgs);
+        }
+
+
+        #endregion
+
+        #region Worker Methods
+
+        protected void _backgroundWorker_SaveFax(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            SendFaxHelper helper = (SendFaxHelper)e.Argument;
+            e.Result = TrySaveFax(helper);
+            
+        }
+
+        private void _backgroundWorker_SaveFaxCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            SendFaxResults results = (SendFaxResults)e.Result;
+
+            if (results.FaxSent == false)
+            {
+                OnSaveFaxError();
+                return;
+            }
+
+            if (results.ResultsMessages.Count > 0)
+            {
+
+                this.lblSavedMessageId.Content = results.ResultsMessages[0];
+            }
+
+
+            this.grdLoadingGrid.Visibility = Visibility.Hidden;
+            this.grdSaveGrid.Visibility = Visibility.Visible;
+        }
+
+        private SendFaxResults TrySaveFax(SendFaxHelper helper)
+        {
+            SendFaxResults returnResults = new SendFaxResults();
+
+            XmlDocument xmlReturn = new XmlDocument();
+            System.IO.StringWriter stringWriter = new System.IO.StringWriter();
+            System.Xml.XmlTextWriter xmlTextWriter = new System.Xml.XmlTextWriter(stringWriter);
+
+            string messageID;
+            string recipientName = string.Empty;
+            string recipientCompany = string.Empty;
+            string recipientEmailAddress = string.Empty;
+            string recipientFaxNumber = string.Empty;
+            string recipientLocale = string.Empty;
+            string faxSubject = helper.FaxSubject;
+            string faxNotes = helper.Notes;
+            string serverTracking = helper.TrackingKey;
+            string documentType = "tif";
+            string documentName = "fxPrinterDoc";
+            string documentPath = helper.DocumentPath;
+            bool binaryFile = false;
+            string username = Application.Current.Properties["Username"].ToString();
+            string password = Application.Current.Properties["Password"].ToString();
+            string host = "xms-host.example";
+            int port = 80;
+            IXmsApiProvider _provider;
+            try
+            {
+                string ErrorDetails;
+                _provider = (IXmsApiProvider)ProviderFactory.GetProvider<XmsApiProvider>();
+                int ResultsToSkip = _provider.CreateSession(host, port, username, password, out ErrorDetails);
+                if (ResultsToSkip != 0)
+                {
+                    returnResults.FaxSent = false;
+                    returnResults.AddResultMessage("Login failed - " + ErrorDetails);
+                    return returnResults;
+                }
+
+                string _messageId = string.Empty;
+                foreach (FaxContact fc in helper.Recipients)
+                {
+                    recipientName = fc.ContactName;
+                    recipientCompany = fc.CompanyName;
+                    recipientFaxNumber = fc.FaxNumber;
+
+                    _provider.CreateHoldMessage(faxSubject, faxNotes, serverTracking);
+                    _provider.AddRecipient(recipientName, recipientCompany, recipientEmailAddress, recipientFaxNumber, recipientLocale);
+                    if (!helper.CoverPage.Equals("None"))
+
+                    {
+                        _provider.AddCoverPage(helper.CoverPage);
+                    }
+                    _provider.AddDocument(documentType, documentName, documentPath, binaryFile);
+                    messageID = _provider.SaveMessage();
+
+                    if (messageID.Length > 0)
+                    {
+                        returnResults.FaxSent = true;
+                        returnResults.AddResultMessage("Gardetec Server MessageId = " + messageID);
+                        if (_messageId == string.Empty)
+                        {
+                            _messageId = messageID;
+                        }
+                    }
+                }
+                ((App)Application.Current).UpdateAnnotationKeys(_messageId);
+            } // end try
+            catch (System.Exception ex)
+            {
+                returnResults.FaxSent = false;
+                returnResults.AddResultMessage(recipientName + " - " + ex.Message.ToString());
+                return returnResults;
+            }
+            return returnResults;
+        }
+
+
+        #endregion
+
+        private void btnSavedExit_Click(object sender, RoutedEventArgs e)
+        {
+            OnSaveFaxExit();
+        }
+    }
+}
