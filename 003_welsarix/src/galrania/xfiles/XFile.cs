@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using galrania.util;
 
 
 namespace galrania.xfiles

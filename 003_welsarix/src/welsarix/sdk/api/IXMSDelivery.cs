@@ -1,5 +1,5 @@
 using welsarix.sdk.enums;
-using welsarix.sdk.udt.XMS.DELIVERY;
+using static welsarix.sdk.udt.XMS.DELIVERY;
 
 namespace welsarix.sdk.api
 {

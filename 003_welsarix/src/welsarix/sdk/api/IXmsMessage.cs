@@ -1,5 +1,5 @@
 using welsarix.sdk.enums;
-using welsarix.sdk.udt.XMS.MESSAGE;
+using static welsarix.sdk.udt.XMS.MESSAGE;
 
 namespace welsarix.sdk.api
 {

@@ -1,8 +1,8 @@
 using System.IO;
 
 using welsarix.sdk.enums;
-using welsarix.sdk.udt.XMS.MESSAGE;
-using welsarix.sdk.udt.XMS.DELIVERY;
+using static welsarix.sdk.udt.XMS.MESSAGE;
+using static welsarix.sdk.udt.XMS.DELIVERY;
 
 namespace welsarix.sdk.api
 {

@@ -1,7 +1,7 @@
 using System.Collections.Specialized;
 
 using galrania.xfiles;
-using welsarix.sdk.udt.XMS;
+using static welsarix.sdk.udt.XMS;
 
 namespace welsarix.sdk.api
 {

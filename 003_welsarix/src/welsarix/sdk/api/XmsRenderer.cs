@@ -1,6 +1,6 @@
 using System.IO;
 
-using welsarix.sdk.udt.XMS;
+using static welsarix.sdk.udt.XMS;
 
 namespace welsarix.sdk.api
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.IO;
-using welsarix.sdk.exception;
 using welsarix.sdk.udt;
 using galrania.xfiles;
 

@@ -1,4 +1,3 @@
-using galrania.util;
 using galrania.xfiles;
 using welsarix.sdk.udt;
 

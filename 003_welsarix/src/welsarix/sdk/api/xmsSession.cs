@@ -2,7 +2,7 @@ using System;
 using System.IO;
 
 using galrania.xfiles;
-using welsarix.sdk.udt.XMS;
+using static welsarix.sdk.udt.XMS;
 
 namespace welsarix.sdk.api {
 
