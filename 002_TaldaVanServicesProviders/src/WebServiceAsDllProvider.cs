@@ -252,13 +252,13 @@ namespace TaldaVan.Services.Providers
             // the parser then throws when it reads ChildNodes.
             switch (csc.SearchLocation)
             {
-                case TaldaVan.BusinessObjects.ContactSearchCriteria.SearchArea.Both:
+                case TaldaVan.BusinessObjects.ContactSearchCriteria.SearchArea.AllPlaces:
                     contacts = conn.SearchAllContactsWithId(userName, password, csc.ContactName, csc.ContactCompany);
                     break;
-                case TaldaVan.BusinessObjects.ContactSearchCriteria.SearchArea.Private:
+                case TaldaVan.BusinessObjects.ContactSearchCriteria.SearchArea.PrivateContacts:
                     contacts = conn.SearchPrivateContactsWithId(userName, password, csc.ContactName, csc.ContactCompany);
                     break;
-                case TaldaVan.BusinessObjects.ContactSearchCriteria.SearchArea.Public:
+                case TaldaVan.BusinessObjects.ContactSearchCriteria.SearchArea.PublicContacts:
                     contacts = conn.SearchPublicContactsWithId(userName, password, csc.ContactName, csc.ContactCompany);
                     break;
             }
@@ -277,10 +277,9 @@ namespace TaldaVan.Services.Providers
             PrintDriverCustomForClient retVal = new PrintDriverCustomForClient();
             FaxCon conn = new FaxCon();
             XmlDocument printDriverXmlDoc = conn.GetPrintDriverCustomForClient(userID);
-            // Only the direct children of the document are examined, so the settings must be
-            // top-level nodes. Unknown names are skipped, and a missing node leaves that property
-            // at its default.
-            XmlNodeList printDriverXmlNodeList = printDriverXmlDoc.ChildNodes;
+            // Only the direct children of the root element are examined. Unknown names are
+            // skipped, and a missing node leaves that property at its default.
+            XmlNodeList printDriverXmlNodeList = printDriverXmlDoc.DocumentElement.ChildNodes;
             for (int i = 0; i < printDriverXmlNodeList.Count; i++)
             {
                 switch (printDriverXmlNodeList.Item(i).Name)

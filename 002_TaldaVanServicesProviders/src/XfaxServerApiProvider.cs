@@ -215,7 +215,7 @@ namespace TaldaVan.Services.Providers
 
             _sessionToken = faxApi.GetUserSessionToken();
 
-            outputStream = null;
+            outputStream = new MemoryStream();
             long writeByteCount = 0;
 
             using (IDbSession dbSession = faxApi.CreateDbSession())

@@ -95,4 +95,31 @@ namespace TaldaVan.Services.Providers.SignatureService {
             this.originalDocumentData = originalDocumentData;
         }
     }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://tempuri.org/", ConfigurationName="SignatureService.SignatureServiceSoap")]
+    public interface SignatureServiceSoap {
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/HelloWorld", ReplyAction="*")]
+        HelloWorldResponse HelloWorld(HelloWorldRequest request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/SignDocumentAndGetInfo", ReplyAction="*")]
+        SignDocumentAndGetInfoResponse SignDocumentAndGetInfo(SignDocumentAndGetInfoRequest request);
+    }
+    
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    public partial class SignDocumentAndGetInfoResponse {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="SignDocumentAndGetInfoResponse", Namespace="http://tempuri.org/", Order=0)]
+        public SignDocumentAndGetInfoResponseBody Body;
+    }
+    
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://tempuri.org/")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    public partial class SignDocumentAndGetInfoResponseBody {
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public System.Xml.XmlElement SignDocumentAndGetInfoResult;
+    }
 }
