@@ -22,12 +22,13 @@ namespace TaldaVan.Tests
             hosts = SoapStandIns.Start("http://127.0.0.1:8091/");
         }
 
+        /// <summary>Runs SQL on the test database, after FaxCon has made its tables.</summary>
         public static void Sql(string sql)
         {
+            new TaldaVan.FaxDB.FaxCon().GetUID("", "");
             using (var connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + ConfigurationManager.AppSettings["FaxDB"]))
             {
                 connection.Open();
-                new TaldaVan.FaxDB.FaxCon().GetUID("", "");
                 using (var command = new Mono.Data.Sqlite.SqliteCommand(sql, connection)) command.ExecuteNonQuery();
             }
         }
