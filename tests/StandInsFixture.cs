@@ -14,12 +14,14 @@ namespace TaldaVan.Tests
     public class StandInsFixture : IDisposable
     {
         private readonly List<ServiceHost> hosts;
+        private readonly XmsStandIn xms;
 
         public StandInsFixture()
         {
             File.Delete(ConfigurationManager.AppSettings["FaxDB"]);
             Sql("INSERT INTO Users (Username, Password, FirstName, LastName, DisplayName, CompanyName) VALUES ('ann', 'pw', 'Ann', 'Lee', 'Ann Lee', 'Acme'), ('bob', 'pw2', 'Bob', 'Ray', 'Bob Ray', 'Acme')");
             hosts = SoapStandIns.Start("http://127.0.0.1:8091/");
+            xms = XmsStandIn.Start("http://127.0.0.1:8092/");
         }
 
         /// <summary>Runs SQL on the test database, after FaxCon has made its tables.</summary>
@@ -33,9 +35,27 @@ namespace TaldaVan.Tests
             }
         }
 
+        /// <summary>
+        /// A little-endian TIFF with the given number of pages (one-entry IFDs, no image data),
+        /// followed by the text, where the XMS stand-in reads barcodes.
+        /// </summary>
+        public static byte[] Tiff(int pages, string text)
+        {
+            var data = new List<byte> { (byte)'I', (byte)'I', 42, 0, 8, 0, 0, 0 };
+            for (int page = 0; page < pages; page++)
+            {
+                int next = page + 1 < pages ? data.Count + 18 : 0;
+                data.AddRange(new byte[] { 1, 0, 0, 1, 3, 0, 1, 0, 0, 0, 1, 0, 0, 0 });
+                data.AddRange(BitConverter.GetBytes(next));
+            }
+            data.AddRange(System.Text.Encoding.ASCII.GetBytes(text));
+            return data.ToArray();
+        }
+
         public void Dispose()
         {
             foreach (ServiceHost host in hosts) host.Close();
+            xms.Dispose();
         }
     }
 

@@ -11,6 +11,9 @@ namespace TaldaVan.StandIns
             string soapAddress = ConfigurationManager.AppSettings["SoapStandInAddress"];
             SoapStandIns.Start(soapAddress);
             Console.WriteLine("SOAP stand-ins at " + soapAddress);
+            string xmsPrefix = ConfigurationManager.AppSettings["XmsStandInPrefix"];
+            XmsStandIn.Start(xmsPrefix);
+            Console.WriteLine("XMS web service stand-in at " + xmsPrefix);
             Console.WriteLine("Press Enter to stop.");
             Console.ReadLine();
         }

@@ -286,19 +286,20 @@ namespace galrania.xfiles {
       xReqStream.Flush();
       xReqStream.Close();
 
-      HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse();
-      BinaryReader xBinReader = new BinaryReader( xResponse.GetResponseStream() );
-      // When no length is known (-1) or it is zero, this returns 0 with an empty response before
-      // the status code is checked.
-      if ( xResponse.ContentLength < 1 ) return 0;
+      using ( HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse() ) {
+        BinaryReader xBinReader = new BinaryReader( xResponse.GetResponseStream() );
+        // When no length is known (-1) or it is zero, this returns 0 with an empty response before
+        // the status code is checked.
+        if ( xResponse.ContentLength < 1 ) return 0;
 
-      byte[] oSvrResponse = xBinReader.ReadBytes( (int) xResponse.ContentLength );
-      sResponse = XString.convertToString( oSvrResponse );
+        byte[] oSvrResponse = xBinReader.ReadBytes( (int) xResponse.ContentLength );
+        sResponse = XString.convertToString( oSvrResponse );
 
-      // A non-OK status is returned as its numeric code, for example 404, once the body has
-      // already been read.
-      if ( xResponse.StatusCode != HttpStatusCode.OK ) return (int) xResponse.StatusCode;
-      return 0;
+        // A non-OK status is returned as its numeric code, for example 404, once the body has
+        // already been read.
+        if ( xResponse.StatusCode != HttpStatusCode.OK ) return (int) xResponse.StatusCode;
+        return 0;
+      }
     }
 
     /// <summary>
@@ -321,13 +322,14 @@ namespace galrania.xfiles {
       xReqStream.Flush();
       xReqStream.Close();
 
-      HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse();
+      using ( HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse() ) {
 
-      int hResult = copyToFile( xResponse, sOutputFile );
-      if ( hResult != 0 ) return hResult;
+        int hResult = copyToFile( xResponse, sOutputFile );
+        if ( hResult != 0 ) return hResult;
 
-      if ( xResponse.StatusCode != HttpStatusCode.OK ) return (int) xResponse.StatusCode;
-      return 0;
+        if ( xResponse.StatusCode != HttpStatusCode.OK ) return (int) xResponse.StatusCode;
+        return 0;
+      }
     }
 
     public static int httpDownload( string sTargetUrl, MemoryStream xPostStream, Stream xOutputStream ) {
@@ -347,13 +349,14 @@ namespace galrania.xfiles {
       xReqStream.Flush();
       xReqStream.Close();
 
-      HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse();
+      using ( HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse() ) {
 
-      int hResult = copyToStream( xResponse, xOutputStream );
-      if ( hResult != 0 ) return hResult;
+        int hResult = copyToStream( xResponse, xOutputStream );
+        if ( hResult != 0 ) return hResult;
 
-      if ( xResponse.StatusCode != HttpStatusCode.OK ) return (int) xResponse.StatusCode;
-      return 0;
+        if ( xResponse.StatusCode != HttpStatusCode.OK ) return (int) xResponse.StatusCode;
+        return 0;
+      }
     }
 
     /// <summary>
@@ -376,18 +379,19 @@ namespace galrania.xfiles {
       xReqStream.Flush();
       xReqStream.Close();
 
-      HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse();
-      int hLength = (int) xResponse.ContentLength;
-      // Without a known positive ContentLength this returns 0 and leaves xOutputData empty,
-      // whatever the status.
-      if ( hLength < 1 ) return 0;
+      using ( HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse() ) {
+        int hLength = (int) xResponse.ContentLength;
+        // Without a known positive ContentLength this returns 0 and leaves xOutputData empty,
+        // whatever the status.
+        if ( hLength < 1 ) return 0;
 
-      BinaryReader xBinReader = new BinaryReader( xResponse.GetResponseStream() );
-      xOutputData = xBinReader.ReadBytes( hLength );
-      if ( xOutputData == null ) return 0x17D78400;
+        BinaryReader xBinReader = new BinaryReader( xResponse.GetResponseStream() );
+        xOutputData = xBinReader.ReadBytes( hLength );
+        if ( xOutputData == null ) return 0x17D78400;
 
-      if ( xResponse.StatusCode != HttpStatusCode.OK ) return (int) xResponse.StatusCode;
-      return 0;
+        if ( xResponse.StatusCode != HttpStatusCode.OK ) return (int) xResponse.StatusCode;
+        return 0;
+      }
     }
   }
 }
