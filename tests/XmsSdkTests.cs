@@ -165,6 +165,21 @@ namespace TaldaVan.Tests
         }
 
         [Fact]
+        public void TheExampleSendsAFaxAndDownloadsItsDelivery()
+        {
+            string tif = Path.GetTempFileName();
+            File.WriteAllBytes(tif, StandInsFixture.Tiff(1, "BARCODE=SUBJECT=Example\n"));
+            Assert.Equal(0, welsarix.sdk.examples.XmsTest.sendFax("127.0.0.1", 8092, "sdk", "secret", "Ann", "", "", "", "", "Example", "", "EX", "Bob", "", "", "5550160", "", "TIF", "fax.tif", tif));
+            Assert.Equal(400000000, welsarix.sdk.examples.XmsTest.sendFax("127.0.0.1", 8092, "sdk", "wrong", "Ann", "", "", "", "", "Example", "", "EX", "Bob", "", "", "5550160", "", "TIF", "fax.tif", tif));
+            IXmsSession session = Session();
+            string messageId = session.xqMessageList("SENT", true, true, 1)[0];
+            Assert.Equal("Example", session.xqMessageInfo(messageId).xInfo.sSubject);
+            string download = Path.GetTempFileName();
+            Assert.Equal(0, welsarix.sdk.examples.XmsTest.queryDeliveryInfo("127.0.0.1", 8092, "sdk", "secret", session.xqDeliveryInfo(messageId, 1).xInfo.sID, "TIF", download));
+            Assert.Equal(File.ReadAllBytes(tif), File.ReadAllBytes(download));
+        }
+
+        [Fact]
         public void IniValuesAreWrittenAndReadBack()
         {
             string file = Path.GetTempFileName();

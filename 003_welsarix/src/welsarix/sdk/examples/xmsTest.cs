@@ -8,6 +8,15 @@ namespace welsarix.sdk.examples
         {
             try
             {
+                // xmsTest <server> <port> <username> <password> <tif file> <fax number>
+                int nPort = int.Parse(args[1]);
+                sendFax(args[0], nPort, args[2], args[3], "SDK", "", "", "", "", "SDK example", "", "SDK-1",
+                        "Recipient", "", "", args[5], "", "TIF", System.IO.Path.GetFileName(args[4]), args[4]);
+                api.IXmsSession xSession = api.XmsApi.createSession(args[0], nPort, args[2], args[3]);
+                string sMessageId = xSession.xqMessageList(enums.EXmsSystemFolder.Sent, true, true, 1)[0];
+                Console.Out.WriteLine("message id: " + sMessageId);
+                string sDeliveryId = xSession.xqDeliveryInfo(sMessageId, 1).xInfo.sID;
+                Console.Out.WriteLine("delivery " + sDeliveryId + ": " + queryDeliveryInfo(args[0], nPort, args[2], args[3], sDeliveryId, "TIF", "download.tif"));
             }
             catch(api.XmsException x)
             {

@@ -177,7 +177,7 @@ namespace welsarix.sdk.udt
             { public int    nCauseCode      =0;
               public int    nDiagnosticByte =0; } }
 	      public class DOCUMENT
-          { internal string sServerName = "";
+          { public string sServerName = "";
             public string sLocalPath  = ""; }
 	      public class BARCODE
           { public int    nX      =0;
