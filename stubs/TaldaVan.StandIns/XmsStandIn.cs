@@ -2,7 +2,7 @@
 // an HttpListener on loopback (http://127.0.0.1:8092/ by default). It reads the SDK's multipart
 // posts, checks xUsername / xPassword against the appSettings key "XmsUsers"
 // ("name:password:fax;..."), keeps messages, folders and documents in memory, and answers the
-// tag=value lines XmsSession parses. It has no fax line: a message that is due is delivered at
+// tag=value lines XmsSession parses (a missing download answers 404). It has no fax line: a message that is due is delivered at
 // once, each fax delivery succeeding when its number has digits only (a fax to a user's own number
 // also lands in that user's INBOX), each email delivery when its address has an "@". Barcodes are
 // read from a document as the text after "BARCODE=" up to the next control character.
@@ -172,6 +172,11 @@ namespace TaldaVan.StandIns
                 case "xqMessageList":
                     return List(user, value);
             }
+            if (call == "xaDocumentDownload" && (message == null || DeliveryOf(message, value) == null))
+            {
+                response.StatusCode = 404;
+                return new byte[0];
+            }
             if (message == null) return Result(Failure + 1, "message not found", "", data);
             switch (call)
             {
@@ -214,7 +219,6 @@ namespace TaldaVan.StandIns
                     DeliveryInfo(message, delivery, data);
                     break;
                 case "xaDocumentDownload":
-                    if (DeliveryOf(message, value) == null) return Result(Failure + 1, "delivery not found", "", data);
                     MemoryStream documents = new MemoryStream();
                     foreach (Document document in message.Documents) documents.Write(document.Data, 0, document.Data.Length);
                     return documents.ToArray();
@@ -390,9 +394,9 @@ namespace TaldaVan.StandIns
             data["info_id"] = message.Number.ToString();
             data["info_number"] = message.Number.ToString();
             data["info_direction"] = message.Direction;
-            data["info_datetime_created"] = XDateTime.convert(message.Created);
+            data["info_datetime_created"] = Shown(message.Created);
             data["info_datetime_scheduled"] = message.Schedule;
-            data["info_datetime_completed"] = message.IsComplete ? XDateTime.convert(message.Completed) : "";
+            data["info_datetime_completed"] = message.IsComplete ? Shown(message.Completed) : "";
             data["info_priority"] = message.Priority.ToString();
             data["info_deliverycount"] = message.Deliveries.Count.ToString();
             data["info_documentcount"] = message.Documents.Count.ToString();
@@ -421,8 +425,8 @@ namespace TaldaVan.StandIns
         {
             data["info_id"] = (message.Number * 100L + delivery.Number).ToString();
             data["info_number"] = delivery.Number.ToString();
-            data["info_datetime_created"] = XDateTime.convert(message.Created);
-            data["info_datetime_completed"] = delivery.IsComplete ? XDateTime.convert(message.Completed) : "";
+            data["info_datetime_created"] = Shown(message.Created);
+            data["info_datetime_completed"] = delivery.IsComplete ? Shown(message.Completed) : "";
             data["info_addresstype"] = delivery.AddressType;
             data["info_direction"] = message.Direction;
             data["info_pagecount"] = PageCount(message).ToString();
@@ -507,6 +511,12 @@ namespace TaldaVan.StandIns
                 }
             }
             return pages;
+        }
+
+        /// <summary>Times are answered as "yyyy-MM-dd HH:mm:ss"; times the server is given are in the compact form.</summary>
+        private static string Shown(DateTime time)
+        {
+            return time.ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         private static byte[] Result(int code, string info, string infoEx, NameValueCollection data)
