@@ -36,17 +36,26 @@ namespace TaldaVan.Tests
         }
 
         /// <summary>
-        /// A little-endian TIFF with the given number of pages (one-entry IFDs, no image data),
-        /// followed by the text, where the XMS stand-in reads barcodes.
+        /// A little-endian TIFF of 16 x 8 white bilevel pages, followed by the text, where the XMS
+        /// stand-in reads barcodes.
         /// </summary>
         public static byte[] Tiff(int pages, string text)
         {
             var data = new List<byte> { (byte)'I', (byte)'I', 42, 0, 8, 0, 0, 0 };
+            ushort[][] tags = { new ushort[] { 256, 16 }, new ushort[] { 257, 8 }, new ushort[] { 258, 1 }, new ushort[] { 259, 1 }, new ushort[] { 262, 0 }, new ushort[] { 273, 0 }, new ushort[] { 277, 1 }, new ushort[] { 278, 8 }, new ushort[] { 279, 16 } };
             for (int page = 0; page < pages; page++)
             {
-                int next = page + 1 < pages ? data.Count + 18 : 0;
-                data.AddRange(new byte[] { 1, 0, 0, 1, 3, 0, 1, 0, 0, 0, 1, 0, 0, 0 });
-                data.AddRange(BitConverter.GetBytes(next));
+                int strip = data.Count + 2 + tags.Length * 12 + 4;
+                data.AddRange(BitConverter.GetBytes((ushort)tags.Length));
+                foreach (ushort[] tag in tags)
+                {
+                    data.AddRange(BitConverter.GetBytes(tag[0]));
+                    data.AddRange(BitConverter.GetBytes((ushort)(tag[0] == 273 ? 4 : 3)));
+                    data.AddRange(BitConverter.GetBytes(1));
+                    data.AddRange(BitConverter.GetBytes(tag[0] == 273 ? strip : tag[1]));
+                }
+                data.AddRange(BitConverter.GetBytes(page + 1 < pages ? strip + 16 : 0));
+                for (int i = 0; i < 16; i++) data.Add(0xFF);
             }
             data.AddRange(System.Text.Encoding.ASCII.GetBytes(text));
             return data.ToArray();
