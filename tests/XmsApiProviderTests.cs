@@ -135,6 +135,30 @@ namespace TaldaVan.Tests
         }
 
         [Fact]
+        public void TheExampleListsBooksAndCoverSheetsAndSavesAFaxOnHold()
+        {
+            string tif = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(tif, StandInsFixture.Tiff(1, ""));
+            IWebServiceProvider faxCon = (IWebServiceProvider)ProviderFactory.GetFaxCon();
+            faxCon.AddUserAddressBook(faxCon.Login("bob", "pw2"), "Bob's book");
+            System.IO.StringWriter output = new System.IO.StringWriter();
+            System.IO.TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                Assert.Equal(0, TaldaVan.Services.Providers.Example.Program.Main(new[] { "bob", "pw2", "other", "pass", "5551111", tif }));
+                Assert.Equal(1, TaldaVan.Services.Providers.Example.Program.Main(new[] { "bob", "wrong", "other", "pass", "5551111", tif }));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Contains("Address book: Bob's book (Private)", output.ToString());
+            Assert.Matches(@"Saved message \d+: Example from bob", output.ToString());
+            Assert.Contains("Login failed.", output.ToString());
+        }
+
+        [Fact]
         public void ABarcodePageFillsAMissingSubjectAndReferenceAndIsNotCounted()
         {
             IXmsApiProvider provider = Provider();
