@@ -70,7 +70,7 @@ namespace TaldaVan.Tests
             long bookId = faxCon.AddUserAddressBook(AnnId, tag);
             Assert.True(faxCon.AddContactToAddressBook("ann", "pw", AnnId, bookId, tag + " Fax", "Co", "5551234"));
             Assert.True(faxCon.AddContactToAddressBook("ann", "pw", AnnId, bookId, tag + " Mail", "Co", "mail@example.org"));
-            Assert.True(faxCon.AddContactToAddressBook("ann", "pw", AnnId, -1, tag + " Loose", "Co", "", "", "5550000"));
+            Assert.True(faxCon.AddContactToAddressBook("ann", "pw", 0, -1, tag + " Loose", "Co", "", "", "5550000"));
             Assert.False(faxCon.AddContactToAddressBook("ann", "wrong", AnnId, bookId, tag + " Bad", "Co", "1"));
 
             IList<FaxContact> inBook = faxCon.GetAddressBookContacts("ann", "pw", bookId);

@@ -110,12 +110,16 @@ namespace TaldaVan.FaxDB
             return AddContactToAddressBook(userName, password, ownerId, addressBookId, contactName, companyName, isEmail ? string.Empty : canonicalAddress, isEmail ? canonicalAddress : string.Empty, string.Empty);
         }
 
-        /// <summary>An address book id below 1 leaves the contact unassigned.</summary>
+        /// <summary>
+        /// An address book id below 1 leaves the contact unassigned; an owner id below 1 makes the
+        /// logged-in user its owner.
+        /// </summary>
         public bool AddContactToAddressBook(string userName, string password, long ownerId, long addressBookId, string contactName, string companyName, string contactWorkFax, string contactWorkEmail, string contactWorkPhone)
         {
-            if (GetUID(userName, password) == 0) return false;
+            long userId = GetUID(userName, password);
+            if (userId == 0) return false;
             return Execute("INSERT INTO Contacts (OwnerId, AddrBookId, Name, Company, Fax, Email, WorkPhone) VALUES (@owner, @book, @name, @company, @fax, @email, @phone)",
-                "@owner", ownerId, "@book", addressBookId > 0 ? (object)addressBookId : DBNull.Value, "@name", contactName ?? string.Empty, "@company", companyName ?? string.Empty,
+                "@owner", ownerId > 0 ? ownerId : userId, "@book", addressBookId > 0 ? (object)addressBookId : DBNull.Value, "@name", contactName ?? string.Empty, "@company", companyName ?? string.Empty,
                 "@fax", contactWorkFax ?? string.Empty, "@email", contactWorkEmail ?? string.Empty, "@phone", contactWorkPhone ?? string.Empty) == 1;
         }
 

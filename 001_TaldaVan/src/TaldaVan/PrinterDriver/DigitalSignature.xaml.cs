@@ -14,7 +14,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Xml;
 using TaldaVan.BusinessObjects;
-using TaldaVan.BusinessObjects.Configuration;
 using TaldaVan.PrinterDriver;
 using TaldaVan.Services;
 using TaldaVan.Services.Entities;
@@ -234,7 +233,7 @@ namespace TaldaVan.PrinterDriver
             DateTime signedDateTime = DateTime.Now;
             string signatureString = "";
             IWebServiceProvider WebServiceProvider = (IWebServiceProvider)ProviderFactory.GetFaxCon(true);
-            long userId = long.Parse((string)Application.Current.Properties["UserId"]);
+            long userId = (long)Application.Current.Properties["UserId"];
             Byte[] image = SaveImageToBytes();
             XmlElement ele = WebServiceProvider.SignDocument(userId, image);
             if (ele != null)

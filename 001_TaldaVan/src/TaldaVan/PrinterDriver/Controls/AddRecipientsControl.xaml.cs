@@ -498,11 +498,11 @@ namespace TaldaVan.PrinterDriver.Controls
                 switch (lstSearchArea.SelectedValue.ToString())
                 {
                     case "Private":
-                        return ContactSearchCriteria.SearchArea.Private;
+                        return ContactSearchCriteria.SearchArea.PrivateContacts;
                     case "Public":
-                        return ContactSearchCriteria.SearchArea.Public;
+                        return ContactSearchCriteria.SearchArea.PublicContacts;
                     default:
-                        return ContactSearchCriteria.SearchArea.Any;
+                        return ContactSearchCriteria.SearchArea.AllPlaces;
                 }
             }
         }

@@ -5,7 +5,6 @@ using System.Windows.Documents.Serialization;
 using System.Windows.Threading;
 using System.Windows.Xps.Serialization;
 using System.Windows.Xps;
-using TaldaVan.PrinterDriver.Classes;
 using System.Windows.Media.Effects;
 
 namespace TaldaVan.PrinterDriver.Controls

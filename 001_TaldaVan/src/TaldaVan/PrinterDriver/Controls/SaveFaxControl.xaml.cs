@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Services;
 using System.Xml;
 using TaldaVan.BusinessObjects;
-using TaldaVan.BusinessObjects.Configuration;
 using TaldaVan.PrinterDriver;
 using TaldaVan.Services;
 using TaldaVan.Services.Entities;
