@@ -106,7 +106,7 @@ namespace TaldaVan.Tests
             Assert.Contains("Listed inbox", provider.GetInboxMessages(100).Select(m => m.Subject));
             Assert.Contains("Listed inbox", provider.GetInboxMessages(100, from, to).Select(m => m.Subject));
             Assert.Empty(provider.GetInboxMessages(100, to, to));
-            Assert.Contains("Listed inbox", provider.SearchInboxMessages(100, from, to, "5550199").Select(m => m.Subject).Concat(provider.SearchInboxMessages(100, from, to, "inbox").Select(m => m.Subject)));
+            Assert.Equal(new[] { "Listed inbox" }, provider.SearchInboxMessages(100, from, to, "listed INBOX").Select(m => m.Subject));
         }
 
         [Fact]
