@@ -155,7 +155,9 @@ int GetPrivateProfileStringA(const char *section, const char *key, const char *f
     header = section ? find_section(&ini, section) : -1;
     if (!section || !key)
     {
-        for (i = section ? header + 1 : 0; section ? (header >= 0 && i < section_end(&ini, header)) : i < ini.count; i++)
+        /* No section: the section names; no key: the keys of the section. */
+        int to = !section ? ini.count : header >= 0 ? section_end(&ini, header) : 0;
+        for (i = section ? header + 1 : 0; i < to; i++)
         {
             char *line = strdup(ini.lines[i]), *equals;
             if (!section && section_name(line, name)) items[count++] = strdup(name);
