@@ -260,14 +260,10 @@ namespace TaldaVan.StandIns
 
         public CustomerGetDefaultRecipientsResponse CustomerGetDefaultRecipients(CustomerGetDefaultRecipientsRequest request)
         {
-            string user = LoggedIn(request.Body.gardetecUserName, request.Body.gardetecPassword);
-            string company = null;
-            if (user != null)
-            {
-                XmlNode node = new FaxCon().GetUserFullName(new FaxCon().GetUID(request.Body.gardetecUserName, request.Body.gardetecPassword)).DocumentElement["CompanyName"];
-                company = node == null ? null : node.InnerText;
-            }
-            return new CustomerGetDefaultRecipientsResponse { Body = new CustomerGetDefaultRecipientsResponseBody { CustomerGetDefaultRecipientsResult = Recipients(1, company) } };
+            FaxCon db = new FaxCon();
+            long userId = db.GetUID(request.Body.gardetecUserName, request.Body.gardetecPassword);
+            XmlNode company = userId == 0 ? null : db.GetUserFullName(userId).DocumentElement["CompanyName"];
+            return new CustomerGetDefaultRecipientsResponse { Body = new CustomerGetDefaultRecipientsResponseBody { CustomerGetDefaultRecipientsResult = Recipients(1, company == null ? null : company.InnerText) } };
         }
 
         /// <summary>The user name when the password is right, otherwise null (which matches no cookie).</summary>
