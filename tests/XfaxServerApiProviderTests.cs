@@ -77,7 +77,7 @@ namespace TaldaVan.Tests
             Assert.Equal("No delivery 404.", message);
             Stream written;
             Assert.Equal(document.Length, Api().WriteFaxDocument(id, out written));
-            Assert.Equal(document, ((MemoryStream)written).ToArray());
+            Assert.Equal(document, new BinaryReader(written).ReadBytes(document.Length + 1));
             Assert.Equal(1, Api().GetTiffImage(id, image));
             Assert.Equal(document, image.ToArray());
         }

@@ -131,7 +131,7 @@ namespace TaldaVan.Tests
             provider.DeleteMessage(first);
             provider.DeleteMessages(new List<string> { second, third });
             Assert.Equal("ERROR", provider.GetMessage(second).Sender);
-            Assert.Throws<ApplicationException>(() => provider.GetDocument(first));
+            Assert.Empty(provider.GetDocument(first));
         }
 
         [Fact]

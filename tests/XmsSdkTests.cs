@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using welsarix.sdk.api;
 using Xunit;
 
@@ -70,12 +71,12 @@ namespace TaldaVan.Tests
         {
             IXmsSession session = Session();
             string later = XmsApi.convertDateTime(DateTime.Now.AddHours(1));
-            string held = Send(session, "Held", "5550120");
+            string held = Send(session, "Held", "5550120", later);
             session.xaMessageHold(held);
             Assert.True(session.xqMessageInfo(held).xStatus.bIsOnHold);
             Assert.Contains(held, session.xqMessageList("HOLD", true, true, 100));
             session.xaMessageRelease(held);
-            Assert.Contains(held, session.xqMessageList("SENT", true, true, 100));
+            Assert.Contains(held, session.xqMessageList("OUTBOX", true, true, 100));
 
             string scheduled = Send(session, "Later", "5550121", later);
             Assert.Equal("SCHEDULED", session.xqMessageInfo(scheduled).xStatus.sLabel);
@@ -162,6 +163,8 @@ namespace TaldaVan.Tests
             MemoryStream stream = new MemoryStream();
             session.xaDocumentDownload(session.xqDeliveryInfo(id, 1).xInfo.sID, "TIF", 0, 1, stream);
             Assert.Equal(expected, stream.ToArray());
+            session.xaDocumentDownload("999999", 1, "TIF", 0, file);
+            Assert.Equal(404, session.ResultCode);
         }
 
         [Fact]
@@ -177,6 +180,11 @@ namespace TaldaVan.Tests
             string download = Path.GetTempFileName();
             Assert.Equal(0, welsarix.sdk.examples.XmsTest.queryDeliveryInfo("127.0.0.1", 8092, "sdk", "secret", session.xqDeliveryInfo(messageId, 1).xInfo.sID, "TIF", download));
             Assert.Equal(File.ReadAllBytes(tif), File.ReadAllBytes(download));
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            typeof(welsarix.sdk.examples.XmsTest).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "127.0.0.1", "8092", "sdk", "wrong", tif, "5550160" } });
+            Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+            Assert.Equal("sendFax: 400000000" + Environment.NewLine, output.ToString());
         }
 
         [Fact]

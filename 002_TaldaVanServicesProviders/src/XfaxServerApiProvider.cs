@@ -222,6 +222,7 @@ namespace TaldaVan.Services.Providers
             {
                 writeByteCount = msgService.GetDeliveryDocument(_sessionToken, dbSession, deliveryId, false, true, outputStream);
             }
+            outputStream.Position = 0;
 
             return writeByteCount;
         }

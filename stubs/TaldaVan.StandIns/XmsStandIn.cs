@@ -178,13 +178,16 @@ namespace TaldaVan.StandIns
                 return new byte[0];
             }
             if (message == null) return Result(Failure + 1, "message not found", "", data);
+            bool ended = message.IsComplete || message.SystemFolder == "CANCELLED" || message.SystemFolder == "TRASH";
             switch (call)
             {
                 case "xaMessageHold":
+                    if (ended) return Result(Failure + 4, "message cannot be held", "", data);
                     message.OnHold = true;
                     Move(message, "HOLD", "ON HOLD");
                     break;
                 case "xaMessageRelease":
+                    if (message.SystemFolder != "HOLD") return Result(Failure + 4, "message not held", "", data);
                     message.OnHold = false;
                     Deliver(message);
                     break;
@@ -192,6 +195,7 @@ namespace TaldaVan.StandIns
                     Move(message, "CANCELLED", "CANCELLED");
                     break;
                 case "xaMessageReschedule":
+                    if (ended) return Result(Failure + 4, "message cannot be rescheduled", "", data);
                     message.Schedule = value("xNewDateTime");
                     if (!message.OnHold && !message.IsComplete) Deliver(message);
                     break;

@@ -264,6 +264,19 @@ namespace galrania.xfiles {
     }
 
     /// <summary>
+    /// GetResponse throws for a 4xx/5xx answer; the server's response it carries is handed back so
+    /// that its status is returned as the code.
+    /// </summary>
+    private static HttpWebResponse getResponse( HttpWebRequest xRequest ) {
+      try {
+        return (HttpWebResponse) xRequest.GetResponse();
+      } catch ( WebException e ) {
+        if ( e.Response == null ) throw;
+        return (HttpWebResponse) e.Response;
+      }
+    }
+
+    /// <summary>
     /// The closing boundary is appended to xPostStream itself, so each stream can be posted only
     /// once; adding parts afterwards places them after the terminator.
     /// </summary>
@@ -286,7 +299,7 @@ namespace galrania.xfiles {
       xReqStream.Flush();
       xReqStream.Close();
 
-      using ( HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse() ) {
+      using ( HttpWebResponse xResponse = getResponse( xRequest ) ) {
         BinaryReader xBinReader = new BinaryReader( xResponse.GetResponseStream() );
         // When no length is known (-1) or it is zero, this returns 0 with an empty response before
         // the status code is checked.
@@ -322,7 +335,7 @@ namespace galrania.xfiles {
       xReqStream.Flush();
       xReqStream.Close();
 
-      using ( HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse() ) {
+      using ( HttpWebResponse xResponse = getResponse( xRequest ) ) {
 
         int hResult = copyToFile( xResponse, sOutputFile );
         if ( hResult != 0 ) return hResult;
@@ -349,7 +362,7 @@ namespace galrania.xfiles {
       xReqStream.Flush();
       xReqStream.Close();
 
-      using ( HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse() ) {
+      using ( HttpWebResponse xResponse = getResponse( xRequest ) ) {
 
         int hResult = copyToStream( xResponse, xOutputStream );
         if ( hResult != 0 ) return hResult;
@@ -379,7 +392,7 @@ namespace galrania.xfiles {
       xReqStream.Flush();
       xReqStream.Close();
 
-      using ( HttpWebResponse xResponse = (HttpWebResponse) xRequest.GetResponse() ) {
+      using ( HttpWebResponse xResponse = getResponse( xRequest ) ) {
         int hLength = (int) xResponse.ContentLength;
         // Without a known positive ContentLength this returns 0 and leaves xOutputData empty,
         // whatever the status.

@@ -10,11 +10,23 @@ namespace welsarix.sdk.examples
             {
                 // xmsTest <server> <port> <username> <password> <tif file> <fax number>
                 int nPort = int.Parse(args[1]);
-                sendFax(args[0], nPort, args[2], args[3], "SDK", "", "", "", "", "SDK example", "", "SDK-1",
+                string sTrackingKey = "SDK-" + DateTime.Now.Ticks;
+                int nResult = sendFax(args[0], nPort, args[2], args[3], "SDK", "", "", "", "", "SDK example", "", sTrackingKey,
                         "Recipient", "", "", args[5], "", "TIF", System.IO.Path.GetFileName(args[4]), args[4]);
+                Console.Out.WriteLine("sendFax: " + nResult);
+                if (nResult != 0) return;
                 api.IXmsSession xSession = api.XmsApi.createSession(args[0], nPort, args[2], args[3]);
-                string sMessageId = xSession.xqMessageList(enums.EXmsSystemFolder.Sent, true, true, 1)[0];
-                Console.Out.WriteLine("message id: " + sMessageId);
+                // the message just sent is the newest in the folder it landed in
+                string sMessageId = null;
+                foreach (string sFolder in new[] { enums.EXmsSystemFolder.Outbox, enums.EXmsSystemFolder.Sent, enums.EXmsSystemFolder.Failed })
+                    foreach (string sId in xSession.xqMessageList(sFolder, true, true, 1))
+                        if (xSession.xqMessageInfo(sId).xInfo.sTrackingKey == sTrackingKey) sMessageId = sId;
+                if (sMessageId == null)
+                {
+                    Console.Out.WriteLine("no message was sent");
+                    return;
+                }
+                Console.Out.WriteLine("message id: " + sMessageId + " (" + xSession.xqMessageInfo(sMessageId).xStatus.sLabel + ")");
                 string sDeliveryId = xSession.xqDeliveryInfo(sMessageId, 1).xInfo.sID;
                 Console.Out.WriteLine("delivery " + sDeliveryId + ": " + queryDeliveryInfo(args[0], nPort, args[2], args[3], sDeliveryId, "TIF", "download.tif"));
             }
