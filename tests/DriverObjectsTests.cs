@@ -25,7 +25,7 @@ namespace TaldaVan.Tests
         }
 
         [Fact]
-        public void TheCustomizationFileTakesTheCustomersSettingsUntilSignOut()
+        public void TheCustomizationFileTakesTheCustomersSettingsUntilSignOutAndKeepsItsOwn()
         {
             File.WriteAllText(DriverCustomization.LocalInstallFile, "<local><LocalInstallValue>Ixvoro</LocalInstallValue></local>");
             Assert.Equal("Ixvoro", DriverCustomization.GetLocalInstallValue());
@@ -39,8 +39,10 @@ namespace TaldaVan.Tests
             Assert.True(DriverCustomization.Get().ChangeLogo && DriverCustomization.Get().DefaultRecipientsFromIECookie && DriverCustomization.Get().ForceLogin);
             Assert.Contains("<ImageFilename>acme</ImageFilename>", File.ReadAllText(DriverCustomization.CustomizationFile));
             DriverCustomization.RemoveDriverCustomization();
-            Assert.False(DriverCustomization.Get().ForceLogin);
-            Assert.False(File.Exists(DriverCustomization.CustomizationFile));
+            Assert.True(DriverCustomization.Get().ForceLogin);
+            Assert.False(DriverCustomization.Get().ChangeLogo || DriverCustomization.Get().DefaultRecipientsFromIECookie);
+            DriverCustomization.Save(new PrintDriverCustomForClient { PrintDriverIsCustom = true, CookieName = "fax" });
+            Assert.False(DriverCustomization.Get().DefaultRecipientsFromIECookie);
         }
 
         [Fact]

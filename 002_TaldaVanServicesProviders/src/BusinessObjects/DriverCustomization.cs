@@ -5,8 +5,8 @@ namespace TaldaVan.BusinessObjects
 {
     /// <summary>
     /// How a customer's printer driver behaves: the flags the driver's screens read, kept in the
-    /// customization file (the login writes it from the customer's print-driver customization;
-    /// sign-out removes it).
+    /// customization file (the login takes on the customer's print-driver customization; sign-out
+    /// takes it back).
     /// </summary>
     public class DriverCustomization
     {
@@ -59,7 +59,7 @@ namespace TaldaVan.BusinessObjects
             DriverCustomization customization = Get();
             customization.ChangeLogo = custom.PrintDriverIsCustom;
             customization.ImageFilename = custom.ImageFilename ?? string.Empty;
-            customization.DefaultRecipientsFromIECookie = custom.PrintDriverIsCustom && !string.IsNullOrEmpty(custom.CookieName);
+            customization.DefaultRecipientsFromIECookie = custom.PrintDriverIsCustom && !string.IsNullOrEmpty(custom.CookieName) && !string.IsNullOrEmpty(custom.CookieDomainURL);
             customization.CookieDomainURL = custom.CookieDomainURL ?? string.Empty;
             customization.CookieName = custom.CookieName ?? string.Empty;
             using (FileStream file = File.Create(CustomizationFile))
@@ -68,10 +68,13 @@ namespace TaldaVan.BusinessObjects
             }
         }
 
-        /// <summary>Deletes the customization file; the defaults are in force again.</summary>
+        /// <summary>
+        /// Takes back what Save took on from the customer's print-driver customization; the other
+        /// flags in the customization file stay, and the file is read again on next use.
+        /// </summary>
         public static void RemoveDriverCustomization()
         {
-            File.Delete(CustomizationFile);
+            Save(new PrintDriverCustomForClient());
             current = null;
         }
 

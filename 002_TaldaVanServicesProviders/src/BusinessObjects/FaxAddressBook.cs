@@ -16,5 +16,10 @@ namespace TaldaVan.BusinessObjects
             AddressBookName = addressBookName;
             AddressBookType = addressBookType;
         }
+
+        public override string ToString()
+        {
+            return AddressBookName;
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace TaldaVan.BusinessObjects
         public long ContactId { get; set; }
         public string ContactName { get; set; }
         public string FaxNumber { get; set; }
-        public string CompanyName { get; set; }
+        public string CompanyName { get; set; } = string.Empty;
         public string EmailAddress { get; set; }
         public string WorkPhone { get; set; }
         public string LastUpdated { get; set; }

@@ -653,7 +653,7 @@ namespace TaldaVan.PrinterDriver
             userSettings.FullName = Application.Current.Properties["FullName"].ToString();
             XmlHelper.SaveUserXmlFile("c:\\Gardetec\\user.xml", userSettings);
 
-            //clear the customization file
+            //take back the customer's customization
             DriverCustomization.RemoveDriverCustomization();
         }
 

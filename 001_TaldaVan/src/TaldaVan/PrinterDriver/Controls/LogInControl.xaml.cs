@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -14,6 +15,7 @@ namespace TaldaVan.PrinterDriver.Controls
     public partial class LogInControl : UserControl
     {
         private const string UserXmlFile = "c:\\Gardetec\\user.xml";
+        private BackgroundWorker _backgroundWorker = new BackgroundWorker();
 
         public LogInControl()
         {
@@ -23,14 +25,36 @@ namespace TaldaVan.PrinterDriver.Controls
                 LoginCompletedEvent = EventManager.RegisterRoutedEvent("LoginCompleted", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(LogInControl));
             if (LoginErrorEvent == null)
                 LoginErrorEvent = EventManager.RegisterRoutedEvent("LoginError", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(LogInControl));
+            _backgroundWorker.DoWork += new DoWorkEventHandler(_backgroundWorker_Login);
+            _backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_backgroundWorker_LoginCompleted);
         }
 
         /// <summary>
-        /// Logs the user in to FaxCon. A good login stores Username, Password, UserId (a long) and
-        /// FullName, takes on the customer's driver customization, writes user.xml and raises
-        /// LoginCompleted; a bad one, or a failed call, raises LoginError.
+        /// Logs the user in to FaxCon in the background. A good login stores Username, Password,
+        /// UserId (a long) and FullName, takes on the customer's driver customization, writes
+        /// user.xml and raises LoginCompleted when it is done; a bad one, or a failed call, raises
+        /// LoginError.
         /// </summary>
         public void AttemptLogin(string username, string password)
+        {
+            _backgroundWorker.RunWorkerAsync(new string[] { username, password });
+        }
+
+        private void _backgroundWorker_Login(object sender, DoWorkEventArgs e)
+        {
+            string[] credentials = (string[])e.Argument;
+            e.Result = TryLogin(credentials[0], credentials[1]);
+        }
+
+        private void _backgroundWorker_LoginCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if ((bool)e.Result)
+                OnLoginCompleted();
+            else
+                OnLoginError();
+        }
+
+        private bool TryLogin(string username, string password)
         {
             try
             {
@@ -38,8 +62,7 @@ namespace TaldaVan.PrinterDriver.Controls
                 UserData user = faxCon.LoginUser(username, password);
                 if (user == null)
                 {
-                    OnLoginError();
-                    return;
+                    return false;
                 }
 
                 long userId = long.Parse(user.userId);
@@ -62,10 +85,9 @@ namespace TaldaVan.PrinterDriver.Controls
             catch (Exception ex)
             {
                 ((App)Application.Current).LogExceptionDetails(ex);
-                OnLoginError();
-                return;
+                return false;
             }
-            OnLoginCompleted();
+            return true;
         }
 
         public void ClearOutPassword()
