@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
+using System.Threading;
+using galrania.xfiles;
 using welsarix.sdk.api;
 using Xunit;
 
@@ -36,6 +39,7 @@ namespace TaldaVan.Tests
             Assert.Equal("", bad.xaMessageSend(bad.xaMessageCreate("x")));
             XmsException thrown = Assert.Throws<XmsException>(() => XmsApi.createSession("127.0.0.1", 8092, "sdk", "wrong", true));
             Assert.Equal(400000000, thrown.Code);
+            Assert.Equal("https://fax.example:8443/apps", XNet.httpFormatUrl("https", "fax.example", 8443, "apps"));
         }
 
         [Fact]
@@ -44,10 +48,12 @@ namespace TaldaVan.Tests
             IXmsSession session = Session();
             IXmsRequest request = session.xaMessageCreate("Invoice", "Please pay", "T-42", "", 50);
             request.setSenderInfo("Ann", "Acme", "5550111", "5550112", "ann@example.org");
-            request.addRecipientFax("Bob", "Bobs", "5550113", "5550114", "");
+            request.addRecipientFaxRaw("Bob", "Bobs", "5550113", "5550114", "");
             request.addRecipientEmail("Eve", "Evil", "", "", "eve@example.org", "PDF");
             request.addDocumentFromByteArray("TIF", "invoice.tif", StandInsFixture.Tiff(3, "BARCODE=SUBJECT=Invoice TRACKING=T-42\n"), false);
             request.setProfileDefaults(false, true);
+            request.addDocumentFromWeb("TIF", "web.tif", "http://127.0.0.1:1/web.tif", false);
+            Assert.Equal(400000000, request.ResultCode);
             string messageId = session.xaMessageSend(request);
             Assert.Equal(0, session.ResultCode);
 
@@ -61,6 +67,8 @@ namespace TaldaVan.Tests
             Assert.Equal(new[] { "Bob", "5550114", "FAX", "Ann" }, new[] { fax.xReceiver.xContact.sName, fax.xReceiver.xAddress.sCanonical, fax.xInfo.sAddressType, fax.xSender.xContact.sName });
             Assert.Equal("invoice.tif", fax.zDocument.Single().sLocalPath);
             Assert.Equal("SUBJECT=Invoice TRACKING=T-42", fax.zBarcode.Single().sData);
+            Assert.True(fax.xReceiver.xAddress.xComponent.bRaw);
+            Assert.NotEmpty(fax.xStatus.xDateTime.sFirstAttempt);
             IXmsDelivery email = session.xqDeliveryInfo(fax.xInfo.sID.Substring(0, fax.xInfo.sID.Length - 1) + "2");
             Assert.Equal("eve@example.org", email.xReceiver.xAddress.sCanonical);
             Assert.Equal("EMAIL", session.xqDeliveryInfo(int.Parse(messageId), 2).xInfo.sAddressType);
@@ -103,6 +111,7 @@ namespace TaldaVan.Tests
         {
             IXmsSession session = Session();
             session.xaFolderDeleteAll();
+            session.xaFolderCreate("");
             session.xaFolderCreate("clients");
             session.xaFolderCreate("archive");
             Assert.True(session.xaFolderVerify("clients"));
@@ -165,6 +174,45 @@ namespace TaldaVan.Tests
             Assert.Equal(expected, stream.ToArray());
             session.xaDocumentDownload("999999", 1, "TIF", 0, file);
             Assert.Equal(404, session.ResultCode);
+            session.xaDocumentDownload(999999, 1, "TIF", 0, out bytes);
+            Assert.Equal(404, session.ResultCode);
+        }
+
+        [Fact]
+        public void RepliesWithoutALengthAreReadToTheirEnd()
+        {
+            byte[] reply = System.Text.Encoding.ASCII.GetBytes("webservice_resultcode=0\r\n");
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add("http://127.0.0.1:8093/");
+            server.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context = server.GetContext();
+                    context.Request.InputStream.CopyTo(Stream.Null);
+                    context.Response.SendChunked = true;
+                    context.Response.OutputStream.Write(reply, 0, reply.Length);
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                IXmsSession session = XmsApi.createSession("127.0.0.1", 8093, "sdk", "secret");
+                Assert.Equal(0, session.ResultCode);
+                byte[] bytes;
+                session.xaDocumentDownload(1, 1, "TIF", 0, out bytes);
+                Assert.Equal(reply, bytes);
+                string file = Path.GetTempFileName();
+                File.WriteAllBytes(file, new byte[4096]);
+                XNet.copyToFile((HttpWebResponse)WebRequest.Create("http://127.0.0.1:8093/").GetResponse(), file);
+                Assert.Equal(reply, File.ReadAllBytes(file));
+                Assert.Equal("", XString.convertToString(new byte[0]));
+            }
+            finally
+            {
+                server.Close();
+            }
         }
 
         [Fact]
@@ -180,6 +228,7 @@ namespace TaldaVan.Tests
             string download = Path.GetTempFileName();
             Assert.Equal(0, welsarix.sdk.examples.XmsTest.queryDeliveryInfo("127.0.0.1", 8092, "sdk", "secret", session.xqDeliveryInfo(messageId, 1).xInfo.sID, "TIF", download));
             Assert.Equal(File.ReadAllBytes(tif), File.ReadAllBytes(download));
+            Assert.Equal(0, welsarix.sdk.examples.XmsTest.queryDeliveryInfo("127.0.0.1", 8092, "sdk", "secret", session.xqDeliveryInfo(Send(session, "No barcode", "5550161"), 1).xInfo.sID, "TIF", download));
             StringWriter output = new StringWriter();
             Console.SetOut(output);
             typeof(welsarix.sdk.examples.XmsTest).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "127.0.0.1", "8092", "sdk", "wrong", tif, "5550160" } });

@@ -47,7 +47,7 @@ namespace TaldaVan.StandIns
             public string Address;
             public string DocumentFormat;
             public string Name, Company, Phone, Fax, Email;
-            public bool IsComplete, IsSuccess;
+            public bool IsComplete, IsSuccess, Raw;
             public int ErrorCode;
             public string ErrorInfo = "";
         }
@@ -279,6 +279,7 @@ namespace TaldaVan.StandIns
                     case "zMessagePropertyName": property = text; break;
                     case "zMessagePropertyValue": message.Properties[property] = text; break;
                     case "zRecipientAddressType": message.Deliveries.Add(new Delivery { Number = message.Deliveries.Count + 1, AddressType = text }); break;
+                    case "zRecipientAddressTypeRaw": delivery.Raw = text == "1"; break;
                     case "zRecipientDocumentFormat": delivery.DocumentFormat = text; break;
                     case "zRecipientName": delivery.Name = text; break;
                     case "zRecipientCompany": delivery.Company = text; break;
@@ -448,6 +449,7 @@ namespace TaldaVan.StandIns
             data["status_isonhold"] = message.OnHold ? "1" : "0";
             data["status_errorcode"] = delivery.ErrorCode.ToString();
             data["status_errorinfo"] = delivery.ErrorInfo;
+            data["status_datetime_firstattempt"] = delivery.IsComplete ? Shown(message.Completed) : "";
             data["sender_contact_name"] = message.SenderName;
             data["sender_contact_company"] = message.SenderCompany;
             data["sender_contact_phone"] = message.SenderPhone;
@@ -463,6 +465,7 @@ namespace TaldaVan.StandIns
             data["receiver_address_type"] = delivery.AddressType;
             data["receiver_address_canonical"] = delivery.Address;
             data["receiver_address_documentformat"] = delivery.DocumentFormat;
+            data["receiver_address_component"] = delivery.Raw ? "1" : "0";
             data["transmission_fax_pagecount"] = delivery.IsSuccess && delivery.AddressType == "FAX" ? PageCount(message).ToString() : "0";
             for (int i = 0; i < message.Documents.Count; i++)
             {

@@ -56,9 +56,10 @@ namespace galrania.xfiles
           { xInputStream = System.IO.File.Open( sInputFile, FileMode.Open, FileAccess.Read ); } 
           catch( System.Exception )
           { return 0; }
-          nBytesWritten = XStream.copy( xInputStream, xOutputStream );
-          // Not in a finally block, so an exception from the copy leaves the input stream open.
-          xInputStream.Close();
+          try
+          { nBytesWritten = XStream.copy( xInputStream, xOutputStream ); }
+          finally
+          { xInputStream.Close(); }
           return nBytesWritten; }        
         
     } // end class

@@ -40,7 +40,7 @@ namespace galrania.xfiles {
       string oUrl = sProtocol;
       oUrl += "://";
       oUrl += sServer;
-      if ( nPort != 80 && sProtocol == "http" ) {
+      if ( ( nPort != 80 && sProtocol == "http" ) || ( nPort != 443 && sProtocol == "https" ) ) {
         oUrl += ":";
         oUrl += nPort;
       }
@@ -62,24 +62,25 @@ namespace galrania.xfiles {
     public static int copyToFile( HttpWebResponse xInputWebResponse, string sOutputFile, int nChunkSize ) {
       if ( xInputWebResponse == null ) return 0x17D78400;
 
-      BinaryReader brInput  = new BinaryReader( xInputWebResponse.GetResponseStream() );
-      // OpenOrCreate does not truncate, so a shorter reply written over an existing longer file
-      // leaves old bytes at its end.
-      BinaryWriter btOutput = new BinaryWriter( File.Open( sOutputFile, FileMode.OpenOrCreate ) );
-      byte[] chunk   = new byte[nChunkSize];
-      // The cast truncates lengths above int.MaxValue.
-      int nContLen   = (int) xInputWebResponse.ContentLength;
-      int nProgress  = 0;
+      // Create truncates an existing file, so no old bytes stay after a shorter reply; both
+      // streams are closed however the copy ends.
+      using ( BinaryReader brInput  = new BinaryReader( xInputWebResponse.GetResponseStream() ) )
+      using ( BinaryWriter btOutput = new BinaryWriter( File.Open( sOutputFile, FileMode.Create ) ) ) {
+        byte[] chunk   = new byte[nChunkSize];
+        // The cast truncates lengths above int.MaxValue.
+        int nContLen   = (int) xInputWebResponse.ContentLength;
+        int nProgress  = 0;
 
-      while( true ) {
-        int nRead = brInput.Read( chunk, 0, nChunkSize );
-        if ( nRead < 1 ) { break; }
-        btOutput.Write( chunk, 0, nRead );
-        nProgress += nRead;
-        if ( nContLen >= 0 && nProgress >= nContLen ) { break; }
+        while( true ) {
+          int nRead = brInput.Read( chunk, 0, nChunkSize );
+          if ( nRead < 1 ) { break; }
+          btOutput.Write( chunk, 0, nRead );
+          nProgress += nRead;
+          if ( nContLen >= 0 && nProgress >= nContLen ) { break; }
+        }
+        btOutput.Flush();
+        btOutput.Close();
       }
-      btOutput.Flush();
-      btOutput.Close();
 
       return 0;
     }
@@ -277,6 +278,17 @@ namespace galrania.xfiles {
     }
 
     /// <summary>
+    /// The reply's body: ContentLength bytes, or, when no length is given (-1, as with a chunked
+    /// reply), everything up to the end of the stream.
+    /// </summary>
+    private static byte[] readBody( HttpWebResponse xResponse, BinaryReader xBinReader ) {
+      if ( xResponse.ContentLength >= 0 ) return xBinReader.ReadBytes( (int) xResponse.ContentLength );
+      MemoryStream xBody = new MemoryStream();
+      XStream.copy( xBinReader.BaseStream, xBody );
+      return xBody.ToArray();
+    }
+
+    /// <summary>
     /// The closing boundary is appended to xPostStream itself, so each stream can be posted only
     /// once; adding parts afterwards places them after the terminator.
     /// </summary>
@@ -301,11 +313,10 @@ namespace galrania.xfiles {
 
       using ( HttpWebResponse xResponse = getResponse( xRequest ) ) {
         BinaryReader xBinReader = new BinaryReader( xResponse.GetResponseStream() );
-        // When no length is known (-1) or it is zero, this returns 0 with an empty response before
-        // the status code is checked.
-        if ( xResponse.ContentLength < 1 ) return 0;
+        // An empty reply returns 0 with an empty response before the status code is checked.
+        if ( xResponse.ContentLength == 0 ) return 0;
 
-        byte[] oSvrResponse = xBinReader.ReadBytes( (int) xResponse.ContentLength );
+        byte[] oSvrResponse = readBody( xResponse, xBinReader );
         sResponse = XString.convertToString( oSvrResponse );
 
         // A non-OK status is returned as its numeric code, for example 404, once the body has
@@ -394,12 +405,12 @@ namespace galrania.xfiles {
 
       using ( HttpWebResponse xResponse = getResponse( xRequest ) ) {
         int hLength = (int) xResponse.ContentLength;
-        // Without a known positive ContentLength this returns 0 and leaves xOutputData empty,
-        // whatever the status.
-        if ( hLength < 1 ) return 0;
+        // An empty OK reply returns 0 and leaves xOutputData empty; an empty error reply still
+        // returns its status below.
+        if ( hLength == 0 && xResponse.StatusCode == HttpStatusCode.OK ) return 0;
 
         BinaryReader xBinReader = new BinaryReader( xResponse.GetResponseStream() );
-        xOutputData = xBinReader.ReadBytes( hLength );
+        xOutputData = readBody( xResponse, xBinReader );
         if ( xOutputData == null ) return 0x17D78400;
 
         if ( xResponse.StatusCode != HttpStatusCode.OK ) return (int) xResponse.StatusCode;

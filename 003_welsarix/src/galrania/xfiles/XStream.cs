@@ -46,9 +46,11 @@ namespace galrania.xfiles {
       try { xOutputStream = File.Open( sOutputFile, FileMode.Append ); } 
       catch( Exception e ) { return 0x2FAF0800; }
 
-      hWritten = copy( xInputStream, xOutputStream, nChunkSize );
-
-      xOutputStream.Close();
+      try {
+        hWritten = copy( xInputStream, xOutputStream, nChunkSize );
+      } finally {
+        xOutputStream.Close();
+      }
       return 0;
     }
   }

@@ -236,9 +236,8 @@ namespace galrania.xfiles
 		{
 			if (xData == null) return "";
 
-			// Capacity and maximum capacity both equal the array length, which fits exactly one
-			// char per byte.
-			StringBuilder sb = new StringBuilder(xData.Length, xData.Length);
+			// The capacity equals the array length, which fits exactly one char per byte.
+			StringBuilder sb = new StringBuilder(xData.Length);
 			// Each byte becomes the char with the same code (0-255), so this does not decode
 			// UTF-8; multi-byte sequences come out as separate characters. convertToBytes encodes
 			// as UTF-8, so the two are not inverses outside ASCII.
@@ -281,10 +280,10 @@ namespace galrania.xfiles
 				string sExpression;
 				Match m;
 
-				// sName is inserted unescaped, so regex characters in it act as pattern syntax.
+				// sName is escaped, so it is matched literally.
 				// The field must be preceded by LF and followed by CR, so a field on the very
 				// first line or a last line without a trailing CR is not found.
-				sExpression = @"\n" + sName + @"=([^\r]+)\r";
+				sExpression = @"\n" + Regex.Escape(sName) + @"=([^\r]+)\r";
 				m = Regex.Match(sString, sExpression, RegexOptions.IgnoreCase);
 				if (!m.Success) return "";
 				if (m.Groups.Count < 2) return "";
@@ -436,8 +435,8 @@ namespace galrania.xfiles
 
 		/// <summary>
 		/// The case-sensitive path is a literal replace; a null sString throws and is turned into
-		/// "". The case-insensitive path escapes sIn so it is matched literally, but sOut is still
-		/// read as a replacement pattern, so "$" in it is special.
+		/// "". The case-insensitive path escapes sIn and the "$" in sOut, so both are taken
+		/// literally.
 		/// </summary>
 		public static string ssReplace(string sString, string sIn, string sOut, bool bIgnoreCase)
 		{
@@ -446,7 +445,7 @@ namespace galrania.xfiles
 				if (!bIgnoreCase) return sString.Replace(sIn, sOut);
 
 				string sExpression = Regex.Escape(sIn);
-				return reReplace(sString, sExpression, sOut, true);
+				return reReplace(sString, sExpression, sOut.Replace("$", "$$"), true);
 			}
 			catch (Exception)
 			{

@@ -174,7 +174,7 @@ namespace welsarix.sdk.api
             mxData.xStatus.nMaxAttempts     = XString.toInt(xNVC["status_maxattempts"]);
             mxData.xStatus.sErrorInfo       = XString.safeString(xNVC["status_errorinfo"]);
             mxData.xStatus.sLabel           = XString.safeString(xNVC["status_label"]);
-            mxData.xStatus.xDateTime.sFirstAttempt  = XString.safeString(xNVC["status_datetime_firatattempt"]);
+            mxData.xStatus.xDateTime.sFirstAttempt  = XString.safeString(xNVC["status_datetime_firstattempt"]);
             mxData.xStatus.xDateTime.sLastAttempt   = XString.safeString(xNVC["status_datetime_lastattempt"]);
             mxData.xStatus.xDateTime.sNextAttempt   = XString.safeString(xNVC["status_datetime_nextattempt"]);
             mxData.xStatus.xWorkflow.sStage = XString.safeString(xNVC["status_workflow_stage"]);
@@ -212,7 +212,7 @@ namespace welsarix.sdk.api
             mxData.xReceiver.xAddress.sDocumentFormat   = XString.safeString(xNVC["receiver_address_documentformat"]);
             mxData.xReceiver.xAddress.sRaw              = XString.safeString(xNVC["receiver_address_raw"]);
             mxData.xReceiver.xAddress.sType             = XString.safeString(xNVC["receiver_address_type"]);
-            mxData.xReceiver.xAddress.xComponent.bRaw   = XString.toBool(xNVC["rceiver_address_component"]);
+            mxData.xReceiver.xAddress.xComponent.bRaw   = XString.toBool(xNVC["receiver_address_component"]);
             mxData.xReceiver.xAddress.xComponent.sAreaCode      = XString.safeString(xNVC["receiver_address_component_areacode"]);
             mxData.xReceiver.xAddress.xComponent.sCountryCode   = XString.safeString(xNVC["receiver_address_component_countrycode"]);
             mxData.xReceiver.xAddress.xComponent.sLocalPath     = XString.safeString(xNVC["receiver_address_component_localpath"]);

@@ -635,7 +635,7 @@ namespace welsarix.sdk.api
 			XNet.httpAddField(mxData, "zNotificationUsername", sUsername);
 			XNet.httpAddField(mxData, "zNotificationPassword", sPassword);
 			XNet.httpAddField(mxData, "zNotificationDomain", sDomain);
-			XNet.httpAddField(mxData, "zNotifictionAuthentication", sAuthenticationType);
+			XNet.httpAddField(mxData, "zNotifiactionAuthentication", sAuthenticationType);
 		}
 
 		/// <summary>
@@ -676,18 +676,18 @@ namespace welsarix.sdk.api
 		public void addDocumentFromWeb(string sContentType, string sDocumentName, string sDocumentUrl, bool bIsMerge)
 		{
 			// Any failure while downloading, such as a bad address, a refused connection or an
-			// HTTP error status, is caught here. The document is then still added, but with an
-			// empty byte array. The caller gets no error and the request carries a zero-length
-			// document under the given name.
+			// HTTP error status, is caught here. No document is added then, and the request's
+			// ResultCode and ResultInfo tell the caller why.
 			byte[] xBytes;
 			try 
 			{
-				WebClient client = new WebClient();
-				xBytes = client.DownloadData(sDocumentUrl);
+				using (WebClient client = new WebClient())
+					xBytes = client.DownloadData(sDocumentUrl);
 			}
-			catch(Exception) 
+			catch(Exception e) 
 			{
-				xBytes = new byte[0];
+				mxResult.update(0x17D78400, "addDocumentFromWeb failed", e.Message);
+				return;
 			}
 			addDocumentFromByteArray(sContentType, sDocumentName, xBytes, bIsMerge);
 		}

@@ -312,12 +312,13 @@ namespace welsarix.sdk.api {
 			}
 
 			string[] sList = new string[ nCount ];
+			nCount = 0;
 			for( int i = 0; i < mxWebResponse.Count; i++ ) {
 				sKey = sContext + "_" + i;
-				sValue = mxWebResponse[ "data_" + i ];
+				sValue = mxWebResponse[ sKey ];
 
 				if (XString.isEmpty( sValue ) ) continue;
-				sList[ i ] = sValue;
+				sList[ nCount++ ] = sValue;
 			}
 			return sList;
 		}

@@ -172,6 +172,11 @@ namespace welsarix.sdk.examples
             xRequest.setSenderInfo(sSenderName, sSenderCompany, sSenderPhone, sSenderFax, sSenderEmail);
 
             sRX_2 = xFaxSystem.xaMessageSend(xRequest);
+            if(xFaxSystem.ResultCode != 0)
+            {
+                sRX_1 = xFaxSystem.ResultInfo;
+                return xFaxSystem.ResultCode;
+            }
             return 0;
         }
 
@@ -196,8 +201,11 @@ namespace welsarix.sdk.examples
             sRX = xDelivery.xSender.xFax.sCSID;
 
             int nLength = xDelivery.zBarcode.Length;
-            sRX = xDelivery.zBarcode[0].sData;
-            sRX = xDelivery.zBarcode[0].sType;
+            if(nLength > 0)
+            {
+                sRX = xDelivery.zBarcode[0].sData;
+                sRX = xDelivery.zBarcode[0].sType;
+            }
             sRX = xDelivery.zDocument[0].sLocalPath;
             sRX = xDelivery.zDocument[0].sServerName;
             sRX = xDelivery.xCustom.zProperty["uid"];
