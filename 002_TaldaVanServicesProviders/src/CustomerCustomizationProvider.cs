@@ -16,26 +16,26 @@ namespace TaldaVan.Services.Providers
 
         public void CreateCustomerRecipientCookie(string customerUserName, string customerCompanyName, string recipientName, string recipientFaxNum)
         {
-            GardetecCustomerWSSoapClient client = new GardetecCustomerWSSoapClient();
+            using GardetecCustomerWSSoapClient client = new GardetecCustomerWSSoapClient();
             client.CustomerAddRecipient(customerUserName, customerCompanyName, recipientName, recipientFaxNum);
         }
 
         public void ExpireCustomerRecipientCookies(string gardeTecUserName, string gardeTecPassword)
         {
-            GardetecCustomerWSSoapClient client = new GardetecCustomerWSSoapClient();
+            using GardetecCustomerWSSoapClient client = new GardetecCustomerWSSoapClient();
             client.CustomerExpireRecipientCookies(gardeTecUserName, gardeTecPassword);
         }
 
         public IList<FaxContact> GetCustomerRecipientCookies(string gardeTecUserName, string gardeTecPassword)
         {
-            GardetecCustomerWSSoapClient client = new GardetecCustomerWSSoapClient();
+            using GardetecCustomerWSSoapClient client = new GardetecCustomerWSSoapClient();
             return GetContactsFromXML(client.CustomerGetRecipients(gardeTecUserName, gardeTecPassword));
 
         }
 
         public IList<FaxContact> GetCustomerDefaultRecipients(string gardeTecUserName, string gardeTecPassword)
         {
-            GardetecCustomerWSSoapClient client = new GardetecCustomerWSSoapClient();
+            using GardetecCustomerWSSoapClient client = new GardetecCustomerWSSoapClient();
             return GetContactsFromXML(client.CustomerGetDefaultRecipients(gardeTecUserName, gardeTecPassword));
         }
 

@@ -268,7 +268,7 @@ namespace TaldaVan.Services.Providers
 
         public XmlElement SignDocument(long UserId, byte[] OrginalImageData)
         {
-            SignatureServiceSoapClient sigClient = new SignatureServiceSoapClient();
+            using SignatureServiceSoapClient sigClient = new SignatureServiceSoapClient();
             return sigClient.SignDocumentAndGetInfo(UserId, OrginalImageData);
         }
 

@@ -16,7 +16,7 @@ namespace TaldaVan.Services.Providers
         public bool AddContactToAddressBook (string userName, string password, long ownerId, long addressBookId, string contactName, string companyName, string canonicalAddress)
         {
             bool result = false;
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             // The result is passed through exactly as the service returns it; result keeps its
             // initial false only if the call throws, and then the exception leaves the method
@@ -30,7 +30,7 @@ namespace TaldaVan.Services.Providers
         public bool AddContactToAddressBook(string userName, string password, long ownerId, long addressBookId, string contactName, string companyName, string contactWorkFax, string contactWorkEmail, string contactWorkPhone)
 		{
 			bool result = false;
-			FaxConSoapClient xmsClient = new FaxConSoapClient();
+			using FaxConSoapClient xmsClient = new FaxConSoapClient();
 			// Work fax, email and phone go to the extended service operation; the shorter overload
 			// sends one canonical address instead.
 			result = xmsClient.AddContactToAddressBookExtended(userName, password, ownerId, addressBookId, contactName, companyName, contactWorkFax, contactWorkEmail, contactWorkPhone);

@@ -27,7 +27,7 @@ namespace TaldaVan.Services.Providers
                 throw new ApplicationException("Invalid argument passed to AddAddressBook: AddressBookName cannot be more than 50 characters.");
             }
 
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
            return xmsClient.AddUserAddressBook(UserId, AddressBookName);
         }
 
@@ -35,7 +35,7 @@ namespace TaldaVan.Services.Providers
         {
             UserData returnData = new UserData();
 
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             long userid = xmsClient.GetUID(Username, Password);
 
             // The service returns 0 for a failed login, and callers get null rather than an empty
@@ -64,7 +64,7 @@ namespace TaldaVan.Services.Providers
 			out string companyName)
 		{
 
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             // Missing elements leave the out values as empty strings, and the method always
             // returns true.
@@ -77,7 +77,7 @@ namespace TaldaVan.Services.Providers
 
         public IList<FaxContact> GetAddressBookContacts(string Username, string Password, long addrBkId)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             XmlElement retVal = xmsClient.GetAddressBookContactsWithId(Username, Password, addrBkId);
             return GetContactsFromXML(retVal);
         }
@@ -125,7 +125,7 @@ namespace TaldaVan.Services.Providers
 				throw new ApplicationException("Invalid MessageId value passed to UpdateFaxInformation. MessageId failed the Int64 TryParse call.");
 			}
 
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             return xmsClient.UpdateFaxInformation(Username, 
                 Password, 
@@ -141,7 +141,7 @@ namespace TaldaVan.Services.Providers
         public long Login(string Username, string Password)
         {
 
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             // Returns the raw id, which is 0 on failed credentials, where LoginUser returns null
             // instead.
             return xmsClient.GetUID(Username, Password);
@@ -165,14 +165,14 @@ namespace TaldaVan.Services.Providers
 
         public IList<FaxAddressBook> GetAddressBooks(string Username, string Password)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             XmlElement retVal = xmsClient.GetAddressBooks(Username, Password);
             return GetAddressBooksFromXML(retVal);
         }
 
         public IList<FaxContact> GetAllContacts(string Username, string Password)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             XmlElement retVal = xmsClient.GetContactsWithId(Username, Password);
             return GetContactsFromXML(retVal);
         }
@@ -192,7 +192,7 @@ namespace TaldaVan.Services.Providers
 
         public IList<FaxContact> GetUnassignedContacts(string Username, string Password)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             XmlElement retVal = xmsClient.GetUnassignedContacts(Username, Password);
 
             return GetContactsFromXML(retVal);
@@ -201,7 +201,7 @@ namespace TaldaVan.Services.Providers
 
         public string GetTempRawXml(string Username, string Password)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             XmlElement retVal = xmsClient.GetUnassignedContacts(Username, Password);
             XmlDocument tmpXmlDoc = new XmlDocument();
             // The reply is reparsed into an XmlDocument so that the document overload, which
@@ -219,7 +219,7 @@ namespace TaldaVan.Services.Providers
         {
             List<string> returnList = new List<string>();
 
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             ArrayOfAnyType coverSheetList = xmsClient.GetSysCover(Username, Password);
 
@@ -241,7 +241,7 @@ namespace TaldaVan.Services.Providers
         {
             List<string> returnList = new List<string>();
 
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             ArrayOfAnyType coverSheetList = xmsClient.GetDefaultCover(Username, Password);
 
             if (coverSheetList != null)
@@ -259,7 +259,7 @@ namespace TaldaVan.Services.Providers
         public IList<FaxContact> SearchContacts(string userName, string password, ContactSearchCriteria csc)
         {
             XmlElement retVal=null;
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
                 // An unknown search location leaves retVal null, and GetContactsFromXML then
                 // throws NullReferenceException on topNode.ChildNodes.

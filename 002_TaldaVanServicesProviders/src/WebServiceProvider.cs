@@ -27,7 +27,7 @@ namespace TaldaVan.Services.Providers
             // matching name; unknown element names are skipped.
             PrintDriverCustomForClient printInfo = new PrintDriverCustomForClient();
 
-            FaxConSoapClient printerClient = new FaxConSoapClient();
+            using FaxConSoapClient printerClient = new FaxConSoapClient();
 
 
            // The reply is read as flat children of the returned element, with no wrapper element
@@ -72,14 +72,14 @@ namespace TaldaVan.Services.Providers
         /// <returns></returns>
         public XmlElement SignDocument(long UserId, byte[] OrginalImageData)
         {
-            SignatureServiceSoapClient ssc = new SignatureServiceSoapClient();
+            using SignatureServiceSoapClient ssc = new SignatureServiceSoapClient();
           // The signing reply is handed back as raw XML, so callers parse it themselves.
           return ssc.SignDocumentAndGetInfo(UserId,OrginalImageData);
         }
 
         public bool SetStarred(string Username, string Password, string messageID)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             xmsClient.SetStarredMessage(Username, Password, messageID);
             // The service call returns nothing here, so true only means no exception was thrown,
             // not that the star was set.
@@ -87,7 +87,7 @@ namespace TaldaVan.Services.Providers
         }
         public bool SetStarred(long UserId, string messageID)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             // The id-based overload sends an empty string in the middle argument, where the
             // name-based overload sends the username and password.
             xmsClient.SetStarredMessageWithId(UserId,string.Empty,  messageID);
@@ -95,20 +95,20 @@ namespace TaldaVan.Services.Providers
         }
         public IList<string> GetStarredMessages(string Username, string Password)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             return xmsClient.GetStarredMessageList(Username, Password);
         }
 
         public IList<string> GetStarredMessages(long UserId)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             return xmsClient.GetStarredMessageListWithId(UserId);
         }
 
 
         public bool RemoveStarred(string Username, string Password, string messageID)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             xmsClient.RemoveStarred(Username, Password, messageID);
             // Always true; a failure shows up only as an exception from the client.
@@ -118,7 +118,7 @@ namespace TaldaVan.Services.Providers
 
         public bool SetContactFavorite(string Username, string Password, string contactIdentifier)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             xmsClient.AddFavoriteContact(Username, Password, contactIdentifier);
             // Always true; a failure shows up only as an exception from the client.
@@ -127,13 +127,13 @@ namespace TaldaVan.Services.Providers
 
         public IList<string> GetFavoriteContacts(string Username, string Password)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             return xmsClient.GetFavoriteContactsList(Username, Password);
         }
 
         public bool RemoveContactFavorite(string Username, string Password, string contactIdentifier)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             xmsClient.RemoveFavoriteContact(Username, Password, contactIdentifier);
 
@@ -143,7 +143,7 @@ namespace TaldaVan.Services.Providers
 
         public bool DeleteContact(string userName, string password, long contactId)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             return xmsClient.DeleteContact(userName, password, contactId);
 
@@ -153,7 +153,7 @@ namespace TaldaVan.Services.Providers
             bool retVal = true;
             // One client is reused for every delete, so a single failed id does not stop the
             // remaining deletes.
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             // An empty list sends no requests and reports success.
             foreach (long contactId in contactIdList)
@@ -172,7 +172,7 @@ namespace TaldaVan.Services.Providers
 
         public bool EditContact(string userName, string password, long contactId, string contactName, string companyName, string canonicalAddress)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             return xmsClient.EditContact(userName, password, contactId, contactName, companyName, canonicalAddress);
 
@@ -187,7 +187,7 @@ namespace TaldaVan.Services.Providers
 
         public string AddAnnotationLog(string Username, string Password, string signatureKey, DateTime annotationDateTime, int pageNumber, AnnotationTypes annotationType)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
 
             // The annotation type goes over the wire as its enum member name, so renaming a member
             // changes what the service receives.
@@ -196,7 +196,7 @@ namespace TaldaVan.Services.Providers
 
         public int UpdateAnnotationLog(string Username, string Password, string messageId, string[] annotationKeys)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             ArrayOfString tmpArray = new ArrayOfString();
             // AddRange on a null array throws before any request is sent.
             tmpArray.AddRange(annotationKeys);
@@ -206,7 +206,7 @@ namespace TaldaVan.Services.Providers
 
         public int CleanAnnotationLog(string Username, string Password, string[] annotationKeys)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             ArrayOfString tmpArray = new ArrayOfString();
             tmpArray.AddRange(annotationKeys);
             return xmsClient.CleanAnnotationLog(Username, Password, tmpArray);
@@ -222,7 +222,7 @@ namespace TaldaVan.Services.Providers
                 return new BadFaxInfo();
 
             XmlElement retVal = null;
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             retVal = xmsClient.GetDeliveryErrorInfo(deliveryId);
             return GetBadFaxFromXml(retVal);
 
@@ -230,7 +230,7 @@ namespace TaldaVan.Services.Providers
 
         public void UpdateAnnotationLogMessageId(string gardetecUserName, string gardetecPassword, string oldMessageId, string newMessageId)
         {
-            FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient xmsClient = new FaxConSoapClient();
             xmsClient.UpdateAnnotationLogMessageId(gardetecUserName, gardetecPassword, oldMessageId, newMessageId);
         }
 

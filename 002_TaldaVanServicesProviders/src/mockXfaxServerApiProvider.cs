@@ -165,9 +165,10 @@ namespace TaldaVan.Services.Providers
 
         public int GetTiffImage(string deliveryId, System.IO.Stream outputStream)
         {
-            // Assigning the parameter replaces only the local reference. The caller's stream
-            // receives no data, and the returned count of 5 is fixed.
-            outputStream = new MemoryStream(File.ReadAllBytes(@"c:\testtemp.tif"));
+            // The caller's stream receives a copy of a fixed local TIFF, and the returned count
+            // of 5 is fixed.
+            byte[] image = File.ReadAllBytes(@"c:\testtemp.tif");
+            outputStream.Write(image, 0, image.Length);
 
             Int32 imageCount = 5;
 
