@@ -175,12 +175,13 @@ namespace TaldaVan.PrinterDriver
             string path2 = System.Guid.NewGuid().ToString() + ".tif";
             path2 = @"C:\GardeTec\temp\" + path2;
             ((App)App.Current).TemporaryFiles.Add(path2);
-            Application.Current.Properties["DocumentPath"] = path2;
             using (FileStream fs = File.Create(path2))
             {
                 try
                 {
                     encoder.Save(fs);
+                    // The document moves to the new file only once it is written whole.
+                    Application.Current.Properties["DocumentPath"] = path2;
                 }
                 catch (Exception ex)
                 {
@@ -214,7 +215,7 @@ namespace TaldaVan.PrinterDriver
             using (MemoryStream ms = new MemoryStream())
             {
                 encoder.Save(ms);
-                return ms.GetBuffer();
+                return ms.ToArray();
             }
         }
 

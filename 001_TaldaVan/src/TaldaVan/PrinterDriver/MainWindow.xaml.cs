@@ -284,7 +284,7 @@ namespace TaldaVan.PrinterDriver
                     try
                     {
                         HttpWebRequest req = (HttpWebRequest)WebRequest.Create(promoImagePack);
-                        HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
+                        using HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
                         Stream stream = resp.GetResponseStream();
                         // The promo image replaces the logo only if the server answers with an
                         // image content type; any failure keeps the logo loaded above.
@@ -701,9 +701,12 @@ namespace TaldaVan.PrinterDriver
         {
             DigitalSignature digitalSignature = new DigitalSignature();
             digitalSignature.DoModal(_ThumbnailCollection);
+            int selectedIndex = lstThumbnails.SelectedIndex;
             LoadThumbnails();
-            // LoadThumbnails replaced the collection without rebinding lstThumbnails, so the
-            // preview is reloaded from the file directly using the current selection.
+            // LoadThumbnails replaced the collection, so the list is rebound to show the signed
+            // pages, the selection kept, and the preview reloaded from the file.
+            lstThumbnails.ItemsSource = ThumbnailCollection;
+            lstThumbnails.SelectedIndex = selectedIndex;
             LoadTiffImage(lstThumbnails.SelectedIndex + 1);
 
             // Send is enabled only once at least one signature has been burned in, matching the

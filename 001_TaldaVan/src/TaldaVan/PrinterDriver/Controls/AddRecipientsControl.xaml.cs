@@ -26,13 +26,16 @@ namespace TaldaVan.PrinterDriver.Controls
         {
             InitializeComponent();
 
-            AddRecipientCancelEvent = EventManager.RegisterRoutedEvent("AddRecipientCancel",
+            // Registered once: a second registration of the same name for one owner type throws.
+            if (AddRecipientCancelEvent == null)
+                AddRecipientCancelEvent = EventManager.RegisterRoutedEvent("AddRecipientCancel",
                                                 RoutingStrategy.Bubble, typeof(RoutedEventHandler),
-                                                typeof(LogInControl));
+                                                typeof(AddRecipientsControl));
 
-            AddRecipientOkayEvent = EventManager.RegisterRoutedEvent("AddRecipientOkay",
+            if (AddRecipientOkayEvent == null)
+                AddRecipientOkayEvent = EventManager.RegisterRoutedEvent("AddRecipientOkay",
                                                 RoutingStrategy.Bubble, typeof(RoutedEventHandler),
-                                                typeof(LogInControl));
+                                                typeof(AddRecipientsControl));
 
             lsbAddressBooks.Items.Clear();
 

@@ -26,8 +26,11 @@ namespace TaldaVan.PrinterDriver.Controls
         public SaveFaxControl()
         {
             InitializeComponent();
-            SaveFaxErrorEvent = EventManager.RegisterRoutedEvent("SaveFaxError", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(TaldaVan.PrinterDriver.Controls.LogInControl));
-            SaveFaxExitEvent = EventManager.RegisterRoutedEvent("SaveFaxExit", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(TaldaVan.PrinterDriver.Controls.LogInControl));
+            // Registered once: a second registration of the same name for one owner type throws.
+            if (SaveFaxErrorEvent == null)
+                SaveFaxErrorEvent = EventManager.RegisterRoutedEvent("SaveFaxError", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SaveFaxControl));
+            if (SaveFaxExitEvent == null)
+                SaveFaxExitEvent = EventManager.RegisterRoutedEvent("SaveFaxExit", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SaveFaxControl));
             _backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(_backgroundWorker_SaveFax);
             _backgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(_backgroundWorker_SaveFaxCompleted);
         }
