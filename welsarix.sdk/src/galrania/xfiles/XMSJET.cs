@@ -19,8 +19,8 @@ namespace galrania.xfiles {
     public int getRowsAffected(){ return m_nRowsAffected; }
 
     /// <summary>
-    /// Returns 0 on success, 0x17D78400 if the connection opened but is not in the Open state, and
-    /// 0x2FAF0800 on any exception. Any earlier connection and reader are released first.
+    /// Returns 0 on success, XRC.ERROR if the connection opened but is not in the Open state, and
+    /// XRC.EXCEPTION on any exception. Any earlier connection and reader are released first.
     /// </summary>
     public int connect( string sDatabase ) {
       try {
@@ -37,12 +37,12 @@ namespace galrania.xfiles {
         m_dbConnection = new System.Data.OleDb.OleDbConnection( sConnect );
         m_dbConnection.Open();
 
-        if ( m_dbConnection.State != System.Data.ConnectionState.Open ) return 0x17D78400;
+        if ( m_dbConnection.State != System.Data.ConnectionState.Open ) return XRC.ERROR;
 
         return 0;
       }
       catch( System.Exception xException ) {
-        return 0x2FAF0800;
+        return XRC.EXCEPTION;
       }
     }
 
@@ -58,7 +58,7 @@ namespace galrania.xfiles {
         return 0;
       }
       catch( System.Exception xException ) {
-        return 0x2FAF0800;
+        return XRC.EXCEPTION;
       }
     }
 
@@ -69,7 +69,7 @@ namespace galrania.xfiles {
     public int executeQuery( string sSQL ) {
       IDbCommand cmd = null;
       try {
-        if ( m_dbConnection == null ) return 0x17D78400;
+        if ( m_dbConnection == null ) return XRC.ERROR;
         closeReader();
 
         cmd = m_dbConnection.CreateCommand();
@@ -85,7 +85,7 @@ namespace galrania.xfiles {
       }
       catch( System.Exception xException ) {
         freeCommand( cmd );
-        return 0x2FAF0800;
+        return XRC.EXCEPTION;
       }
     }
 
@@ -96,7 +96,7 @@ namespace galrania.xfiles {
     public int executeNonQuery( string sSQL ) {
       IDbCommand cmd = null;
       try {
-        if ( m_dbConnection == null ) return 0x17D78400;
+        if ( m_dbConnection == null ) return XRC.ERROR;
         closeReader();
 
         cmd = m_dbConnection.CreateCommand();
@@ -109,7 +109,7 @@ namespace galrania.xfiles {
       }
       catch( System.Exception xException ) {
         freeCommand( cmd );
-        return 0x2FAF0800;
+        return XRC.EXCEPTION;
       }
     }
 

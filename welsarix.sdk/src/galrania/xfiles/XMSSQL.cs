@@ -41,8 +41,8 @@ namespace galrania.xfiles {
     }
 
     /// <summary>
-    /// Returns 0 on success, 0x17D78400 if the connection opened but is not in the Open state, and
-    /// 0x2FAF0800 on any exception. Any earlier connection and reader are released first.
+    /// Returns 0 on success, XRC.ERROR if the connection opened but is not in the Open state, and
+    /// XRC.EXCEPTION on any exception. Any earlier connection and reader are released first.
     /// </summary>
     public int connect( string sServer,
                         int    nPort,
@@ -87,12 +87,12 @@ namespace galrania.xfiles {
         m_dbConnection = new System.Data.SqlClient.SqlConnection( sConnect );
         m_dbConnection.Open();
 
-        if ( m_dbConnection.State != System.Data.ConnectionState.Open ) return 0x17D78400;
+        if ( m_dbConnection.State != System.Data.ConnectionState.Open ) return XRC.ERROR;
 
         return 0;
       }
       catch( System.Exception xException ) {
-        return 0x2FAF0800;
+        return XRC.EXCEPTION;
       }
     }
 
@@ -104,7 +104,7 @@ namespace galrania.xfiles {
         return 0;
       }
       catch( System.Exception xException ) {
-        return 0x2FAF0800;
+        return XRC.EXCEPTION;
       }
     }
 
@@ -115,7 +115,7 @@ namespace galrania.xfiles {
     public int executeQuery( string sSQL ) {
       IDbCommand cmd = null;
       try {
-        if ( m_dbConnection == null ) return 0x17D78400;
+        if ( m_dbConnection == null ) return XRC.ERROR;
         closeReader();
 
         cmd = m_dbConnection.CreateCommand();
@@ -131,7 +131,7 @@ namespace galrania.xfiles {
       }
       catch( System.Exception xException ) {
         freeCommand( cmd );
-        return 0x2FAF0800;
+        return XRC.EXCEPTION;
       }
     }
 
@@ -142,7 +142,7 @@ namespace galrania.xfiles {
     public int executeNonQuery( string sSQL ) {
       IDbCommand cmd = null;
       try {
-        if ( m_dbConnection == null ) return 0x17D78400;
+        if ( m_dbConnection == null ) return XRC.ERROR;
         closeReader();
 
         cmd = m_dbConnection.CreateCommand();
@@ -155,7 +155,7 @@ namespace galrania.xfiles {
       }
       catch( System.Exception xException ) {
         freeCommand( cmd );
-        return 0x2FAF0800;
+        return XRC.EXCEPTION;
       }
     }
 

@@ -56,11 +56,11 @@ namespace galrania.xfiles {
     }
 
     /// <summary>
-    /// Returns 0x17D78400 for a null response, otherwise 0. Reading stops at end of stream or once
+    /// Returns XRC.ERROR for a null response, otherwise 0. Reading stops at end of stream or once
     /// ContentLength bytes have arrived; a length of -1, meaning unknown, reads to the end.
     /// </summary>
     public static int copyToFile( HttpWebResponse xInputWebResponse, string sOutputFile, int nChunkSize ) {
-      if ( xInputWebResponse == null ) return 0x17D78400;
+      if ( xInputWebResponse == null ) return XRC.ERROR;
 
       // Create truncates an existing file, so no old bytes stay after a shorter reply; both
       // streams are closed however the copy ends.
@@ -94,7 +94,7 @@ namespace galrania.xfiles {
     /// caller.
     /// </summary>
     public static int copyToStream( HttpWebResponse xInputWebResponse, Stream xOutputStream, int nChunkSize ) {
-      if ( xInputWebResponse == null ) return 0x17D78400;
+      if ( xInputWebResponse == null ) return XRC.ERROR;
 
       BinaryReader brInput  = new BinaryReader( xInputWebResponse.GetResponseStream() );
       byte[] chunk   = new byte[nChunkSize];
@@ -130,8 +130,8 @@ namespace galrania.xfiles {
     /// then CRLF. The blank line is what separates the part's headers from its body.
     /// </summary>
     public static int httpAddField( MemoryStream xPostStream, string sFieldName, string sFieldData ) {
-      if ( xPostStream == null        ) return 0x17D78400;
-      if ( XString.isEmpty( sFieldName ) ) return 0x17D78400;
+      if ( xPostStream == null        ) return XRC.ERROR;
+      if ( XString.isEmpty( sFieldName ) ) return XRC.ERROR;
       // A null value is passed through safeString before it is written.
       sFieldData = XString.safeString( sFieldData );
 
@@ -151,9 +151,9 @@ namespace galrania.xfiles {
     /// The stream is read from its current position to its end.
     /// </summary>
     public static int httpAddField( MemoryStream xPostStream, string sFieldName, Stream xFieldData ) {
-      if ( xPostStream == null        ) return 0x17D78400;
-      if ( xFieldData  == null        ) return 0x17D78400;
-      if ( XString.isEmpty( sFieldName ) ) return 0x17D78400;
+      if ( xPostStream == null        ) return XRC.ERROR;
+      if ( xFieldData  == null        ) return XRC.ERROR;
+      if ( XString.isEmpty( sFieldName ) ) return XRC.ERROR;
 
       string oDisposition = "";
       oDisposition = "content-disposition: form-data; name=" + XString.qq( sFieldName ) + CRLF;
@@ -168,9 +168,9 @@ namespace galrania.xfiles {
     }
 
     public static int httpAddField( MemoryStream xPostStream, string sFieldName, byte[] xFieldData ) {
-      if ( xPostStream == null        ) return 0x17D78400;
-      if ( xFieldData  == null        ) return 0x17D78400;
-      if ( XString.isEmpty( sFieldName ) ) return 0x17D78400;
+      if ( xPostStream == null        ) return XRC.ERROR;
+      if ( xFieldData  == null        ) return XRC.ERROR;
+      if ( XString.isEmpty( sFieldName ) ) return XRC.ERROR;
 
       string oDisposition = "";
       oDisposition = "content-disposition: form-data; name=" + XString.qq( sFieldName ) + CRLF;
@@ -189,7 +189,7 @@ namespace galrania.xfiles {
     /// The name and the file name are not checked here, unlike the field overloads.
     /// </summary>
     public static int httpAddFile( MemoryStream xPostStream, string sFieldName, string sFileName, string sFilePath, string sContentType ) {
-      if ( xPostStream == null ) return 0x17D78400;
+      if ( xPostStream == null ) return XRC.ERROR;
 
       string oDisposition = "", oContentType = "";
       oDisposition = "content-disposition: form-data; ";
@@ -207,7 +207,7 @@ namespace galrania.xfiles {
     }
 
     public static int httpAddFile( MemoryStream xPostStream, string sFieldName, string sFileName, byte[] xFileData, string sContentType ) {
-      if ( xPostStream == null ) return 0x17D78400;
+      if ( xPostStream == null ) return XRC.ERROR;
 
       string oDisposition = "", oContentType = "";
       oDisposition = "content-disposition: form-data; ";
@@ -226,7 +226,7 @@ namespace galrania.xfiles {
     }
 
     public static int httpAddFile( MemoryStream xPostStream, string sFieldName, string sFileName, Stream xFileStream, string sContentType ) {
-      if ( xPostStream == null ) return 0x17D78400;
+      if ( xPostStream == null ) return XRC.ERROR;
 
       string oDisposition = "", oContentType = "";
       oDisposition = "content-disposition: form-data; ";
@@ -248,7 +248,7 @@ namespace galrania.xfiles {
     /// but empty.
     /// </summary>
     public static int httpAddFileNull( MemoryStream xPostStream, string sFieldName, string sFileName ) {
-      if ( xPostStream == null ) return 0x17D78400;
+      if ( xPostStream == null ) return XRC.ERROR;
 
       string oDisposition = "", oContentType = "";
       oDisposition = "content-disposition: form-data; ";
@@ -294,7 +294,7 @@ namespace galrania.xfiles {
     /// </summary>
     public static int httpPost( string sTargetUrl, MemoryStream xPostStream, out string sResponse ) {
       sResponse = "";
-      if ( xPostStream == null ) return 0x17D78400;
+      if ( xPostStream == null ) return XRC.ERROR;
       
       XString.copyToStream( MIME_BOUNDARY_END, xPostStream );
 
@@ -331,7 +331,7 @@ namespace galrania.xfiles {
     /// </summary>
     public static int httpDownload( string sTargetUrl, MemoryStream xPostStream, string sOutputFile ) {
       File.Delete( sOutputFile );
-      if ( xPostStream  == null ) return 0x17D78400;
+      if ( xPostStream  == null ) return XRC.ERROR;
 
       XString.copyToStream( MIME_BOUNDARY_END, xPostStream );
 
@@ -357,8 +357,8 @@ namespace galrania.xfiles {
     }
 
     public static int httpDownload( string sTargetUrl, MemoryStream xPostStream, Stream xOutputStream ) {
-      if ( xPostStream  == null ) return 0x17D78400;
-      if ( xOutputStream == null ) return 0x17D78400;
+      if ( xPostStream  == null ) return XRC.ERROR;
+      if ( xOutputStream == null ) return XRC.ERROR;
 
       XString.copyToStream( MIME_BOUNDARY_END, xPostStream );
 
@@ -388,7 +388,7 @@ namespace galrania.xfiles {
     /// </summary>
     public static int httpDownload( string sTargetUrl, MemoryStream xPostStream, out byte[] xOutputData ) {
       xOutputData = new byte[0];
-      if ( xPostStream  == null ) return 0x17D78400;
+      if ( xPostStream  == null ) return XRC.ERROR;
 
       XString.copyToStream( MIME_BOUNDARY_END, xPostStream );
 
@@ -411,7 +411,7 @@ namespace galrania.xfiles {
 
         BinaryReader xBinReader = new BinaryReader( xResponse.GetResponseStream() );
         xOutputData = readBody( xResponse, xBinReader );
-        if ( xOutputData == null ) return 0x17D78400;
+        if ( xOutputData == null ) return XRC.ERROR;
 
         if ( xResponse.StatusCode != HttpStatusCode.OK ) return (int) xResponse.StatusCode;
         return 0;

@@ -36,15 +36,15 @@ namespace galrania.xfiles {
 
     /// <summary>
     /// When bAppend is false, any existing file is deleted first, so opening in Append mode then
-    /// starts a fresh file. Returns 0, or 0x2FAF0800 if the file cannot be opened.
+    /// starts a fresh file. Returns 0, or XRC.EXCEPTION if the file cannot be opened.
     /// </summary>
     public static int copyToFile( Stream xInputStream, string sOutputFile, bool bAppend, int nChunkSize ) {
       Stream xOutputStream = null;
       int hWritten = 0;
-      if ( xInputStream == null ) return 0x17D78400;
+      if ( xInputStream == null ) return XRC.ERROR;
       if ( bAppend      == false ) File.Delete( sOutputFile );
       try { xOutputStream = File.Open( sOutputFile, FileMode.Append ); } 
-      catch( Exception e ) { return 0x2FAF0800; }
+      catch( Exception e ) { return XRC.EXCEPTION; }
 
       try {
         hWritten = copy( xInputStream, xOutputStream, nChunkSize );

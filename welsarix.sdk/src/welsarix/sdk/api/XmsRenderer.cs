@@ -24,8 +24,8 @@ namespace welsarix.sdk.api
         {
             mbExceptions = bUseExceptions;
             // Every instance reports this failure code and text from the moment it is created.
-            // Callers see ResultCode 800000000 whether or not they call convert.
-            mxResult.update(800000000, "failed to initialize renderer engine", "insufficient privileges");
+            // Callers see ResultCode RC.EXCEPTION whether or not they call convert.
+            mxResult.update(RC.EXCEPTION, "failed to initialize renderer engine", "insufficient privileges");
         }
 
         /// <summary>

@@ -686,7 +686,7 @@ namespace welsarix.sdk.api
 			}
 			catch(Exception e) 
 			{
-				mxResult.update(0x17D78400, "addDocumentFromWeb failed", e.Message);
+				mxResult.update(XMS.RC.ERROR, "addDocumentFromWeb failed", e.Message);
 				return;
 			}
 			addDocumentFromByteArray(sContentType, sDocumentName, xBytes, bIsMerge);

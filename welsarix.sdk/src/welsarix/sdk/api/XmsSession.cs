@@ -67,7 +67,7 @@ namespace welsarix.sdk.api {
 		/// </summary>
 		private System.Collections.Specialized.NameValueCollection mxWebResponse = new System.Collections.Specialized.NameValueCollection();
 		private string msWebResponse = "";
-		private int mnWebResultCode = 400000000;
+		private int mnWebResultCode = RC.ERROR;
 
 		/// <summary>
 		/// Construction already performs a logon check against the service. With exceptions

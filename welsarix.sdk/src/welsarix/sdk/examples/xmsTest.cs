@@ -162,7 +162,7 @@ namespace welsarix.sdk.examples
             if(xFaxSystem.ResultCode != 0)
             {
             	sRX_1 = xFaxSystem.ResultInfo;
-                return 400000000;
+                return udt.XMS.RC.ERROR;
             }
 
 
@@ -191,7 +191,7 @@ namespace welsarix.sdk.examples
             if(xFaxSystem.ResultCode != 0)
             {
             	sRX = xFaxSystem.ResultInfo;
-                return 400000000;
+                return udt.XMS.RC.ERROR;
             }
 
 
