@@ -260,13 +260,6 @@ namespace welsarix.sdk.api
             mxData.xTransmission.xFax.sTelcoPortId          = XString.safeString(xNVC["transmission_fax_telcoportid"]);
             mxData.xTransmission.xFax.sTelcoRateCode        = XString.safeString(xNVC["transmission_fax_telcoratecode"]);
             mxData.xTransmission.xFax.sTelcoService         = XString.safeString(xNVC["transmission_fax_telcoservice"]);
-            mxData.xTransmission.xFax.sTelcoService         = XString.safeString(xNVC["transmission_fax_telcoservice"]);
-            mxData.xTransmission.xFax.sTelcoService         = XString.safeString(xNVC["transmission_fax_telcoservice"]);
-            mxData.xTransmission.xFax.sTelcoService         = XString.safeString(xNVC["transmission_fax_telcoservice"]);
-            mxData.xTransmission.xFax.sTelcoService         = XString.safeString(xNVC["transmission_fax_telcoservice"]);
-            mxData.xTransmission.xFax.sTelcoService         = XString.safeString(xNVC["transmission_fax_telcoservice"]);
-            mxData.xTransmission.xFax.sTelcoService         = XString.safeString(xNVC["transmission_fax_telcoservice"]);
-            mxData.xTransmission.xFax.sTelcoService         = XString.safeString(xNVC["transmission_fax_telcoservice"]);
             mxData.xTransmission.xFax.sTransmitCompression  = XString.safeString(xNVC["transmission_fax_transmitcompression"]);
             mxData.xTransmission.xFax.sTransmitDtmf         = XString.safeString(xNVC["transmission_fax_transmitdtmf"]);
             mxData.xTransmission.xFax.sTransmitEcm          = XString.safeString(xNVC["transmission_fax_transmitecm"]);

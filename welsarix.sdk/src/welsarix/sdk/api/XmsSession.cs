@@ -237,8 +237,6 @@ namespace welsarix.sdk.api {
 			string sTag = "";
 			string sValue = "";
 
-			System.Collections.IList debugMessages = new System.Collections.ArrayList();
-
 			while ( ( sLine = xReader.ReadLine() ) != null ) {
 				sTag = XString.ssBefore( sLine, "=", true );
 				sValue = XString.ssAfter( sLine, "=", true );
@@ -273,7 +271,6 @@ namespace welsarix.sdk.api {
 						continue;
 					// Debug lines are echoed to the console and never reach mxWebResponse.
 					case "debug":
-						debugMessages.Add( sValue );
 						System.Console.Out.WriteLine( sValue );
 						continue;
 					default:

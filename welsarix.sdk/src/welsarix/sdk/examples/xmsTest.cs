@@ -152,9 +152,9 @@ namespace welsarix.sdk.examples
         {
             string sRX_1;
             string sRX_2 = "";
-            string sUTID = "";
+            string sScheduleDateTime = "";
             int nPriority = 50;
-            bool bDelete = false;
+            bool bMerge = false;
             api.IXmsSession xFaxSystem;
             api.IXmsRequest xRequest;
 
@@ -166,9 +166,9 @@ namespace welsarix.sdk.examples
             }
 
 
-            xRequest = xFaxSystem.xaMessageCreate(sSubject, sNotes, sTrackingKey, sUTID, nPriority);
+            xRequest = xFaxSystem.xaMessageCreate(sSubject, sNotes, sTrackingKey, sScheduleDateTime, nPriority);
             xRequest.addRecipientFax(sRecipientName, sRecipientCompany, sRecipientPhone, sRecipientFax, sRecipientEmail);
-            xRequest.addDocumentFromFile(sDocumentType, sDocumentName, sDocumentPath, bDelete);
+            xRequest.addDocumentFromFile(sDocumentType, sDocumentName, sDocumentPath, bMerge);
             xRequest.setSenderInfo(sSenderName, sSenderCompany, sSenderPhone, sSenderFax, sSenderEmail);
 
             sRX_2 = xFaxSystem.xaMessageSend(xRequest);
