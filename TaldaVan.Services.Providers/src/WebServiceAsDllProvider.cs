@@ -67,15 +67,15 @@ namespace TaldaVan.Services.Providers
 
         public bool UpdateFaxInformation(string Username, string Password, string MessageId, string FaxSubject, string FaxTrackingNumber, string FaxNotes)
         {
-            long tempMessagId;
+            long tempMessageId;
             // The id is parsed before any connector call, so a non-numeric MessageId throws and
             // never reaches the database.
-            if (!Int64.TryParse(MessageId, out tempMessagId))
+            if (!Int64.TryParse(MessageId, out tempMessageId))
             {
                 throw new ApplicationException("Invalid MessageId value passed to UpdateFaxInformation. MessageId failed the Int64 TryParse call.");
             }
             FaxCon conn = new FaxCon();
-            return conn.UpdateFaxInformation(Username, Password, tempMessagId, FaxSubject, FaxTrackingNumber, FaxNotes);
+            return conn.UpdateFaxInformation(Username, Password, tempMessageId, FaxSubject, FaxTrackingNumber, FaxNotes);
         }
 
         public IList<FaxContact> GetAddressBookContacts(string Username, string Password, long addrBkId)
@@ -153,8 +153,8 @@ namespace TaldaVan.Services.Providers
         {
             FaxCon conn = new FaxCon();
 
-            XmlDocument aboBooks = conn.GetAddressBooks(Username, Password);
-            return GetAddressBooksFromXML(aboBooks);
+            XmlDocument addressBooks = conn.GetAddressBooks(Username, Password);
+            return GetAddressBooksFromXML(addressBooks);
         }
 
         public IList<FaxContact> GetAllContacts(string Username, string Password)
@@ -266,10 +266,10 @@ namespace TaldaVan.Services.Providers
             return GetContactsFromXML(contacts);
         }
 
-        public XmlElement SignDocument(long UserId, byte[] OrginalImageData)
+        public XmlElement SignDocument(long UserId, byte[] OriginalImageData)
         {
             using SignatureServiceSoapClient sigClient = new SignatureServiceSoapClient();
-            return sigClient.SignDocumentAndGetInfo(UserId, OrginalImageData);
+            return sigClient.SignDocumentAndGetInfo(UserId, OriginalImageData);
         }
 
         public PrintDriverCustomForClient GetPrintDriverCustomForClient(long userID)

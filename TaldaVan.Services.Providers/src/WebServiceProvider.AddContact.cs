@@ -16,12 +16,12 @@ namespace TaldaVan.Services.Providers
         public bool AddContactToAddressBook (string userName, string password, long ownerId, long addressBookId, string contactName, string companyName, string canonicalAddress)
         {
             bool result = false;
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
             // The result is passed through exactly as the service returns it; result keeps its
             // initial false only if the call throws, and then the exception leaves the method
             // anyway.
-            result = xmsClient.AddContactToAddressBook(userName, password, ownerId, addressBookId, contactName, companyName , canonicalAddress);
+            result = faxConClient.AddContactToAddressBook(userName, password, ownerId, addressBookId, contactName, companyName , canonicalAddress);
  
             return result;
         }
@@ -30,10 +30,10 @@ namespace TaldaVan.Services.Providers
         public bool AddContactToAddressBook(string userName, string password, long ownerId, long addressBookId, string contactName, string companyName, string contactWorkFax, string contactWorkEmail, string contactWorkPhone)
 		{
 			bool result = false;
-			using FaxConSoapClient xmsClient = new FaxConSoapClient();
+			using FaxConSoapClient faxConClient = new FaxConSoapClient();
 			// Work fax, email and phone go to the extended service operation; the shorter overload
 			// sends one canonical address instead.
-			result = xmsClient.AddContactToAddressBookExtended(userName, password, ownerId, addressBookId, contactName, companyName, contactWorkFax, contactWorkEmail, contactWorkPhone);
+			result = faxConClient.AddContactToAddressBookExtended(userName, password, ownerId, addressBookId, contactName, companyName, contactWorkFax, contactWorkEmail, contactWorkPhone);
 			return result;
 		}
  

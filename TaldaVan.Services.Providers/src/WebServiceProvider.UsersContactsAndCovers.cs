@@ -27,16 +27,16 @@ namespace TaldaVan.Services.Providers
                 throw new ApplicationException("Invalid argument passed to AddAddressBook: AddressBookName cannot be more than 50 characters.");
             }
 
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-           return xmsClient.AddUserAddressBook(UserId, AddressBookName);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+           return faxConClient.AddUserAddressBook(UserId, AddressBookName);
         }
 
         public UserData LoginUser(string Username, string Password)
         {
             UserData returnData = new UserData();
 
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            long userid = xmsClient.GetUID(Username, Password);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            long userid = faxConClient.GetUID(Username, Password);
 
             // The service returns 0 for a failed login, and callers get null rather than an empty
             // UserData.
@@ -64,11 +64,11 @@ namespace TaldaVan.Services.Providers
 			out string companyName)
 		{
 
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
             // Missing elements leave the out values as empty strings, and the method always
             // returns true.
-            XmlElement userInfoXml = xmsClient.GetUserFullName(  UserId );
+            XmlElement userInfoXml = faxConClient.GetUserFullName(  UserId );
 
 
             return GetUserInfoFromXML(userInfoXml, out  firstName, out lastName, out  displayName, out  companyName);
@@ -77,8 +77,8 @@ namespace TaldaVan.Services.Providers
 
         public IList<FaxContact> GetAddressBookContacts(string Username, string Password, long addrBkId)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            XmlElement retVal = xmsClient.GetAddressBookContactsWithId(Username, Password, addrBkId);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            XmlElement retVal = faxConClient.GetAddressBookContactsWithId(Username, Password, addrBkId);
             return GetContactsFromXML(retVal);
         }
 
@@ -125,9 +125,9 @@ namespace TaldaVan.Services.Providers
 				throw new ApplicationException("Invalid MessageId value passed to UpdateFaxInformation. MessageId failed the Int64 TryParse call.");
 			}
 
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
-            return xmsClient.UpdateFaxInformation(Username, 
+            return faxConClient.UpdateFaxInformation(Username, 
                 Password, 
                 MessageValue, 
                 FaxSubject, 
@@ -141,10 +141,10 @@ namespace TaldaVan.Services.Providers
         public long Login(string Username, string Password)
         {
 
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
             // Returns the raw id, which is 0 on failed credentials, where LoginUser returns null
             // instead.
-            return xmsClient.GetUID(Username, Password);
+            return faxConClient.GetUID(Username, Password);
         }
 
 
@@ -165,15 +165,15 @@ namespace TaldaVan.Services.Providers
 
         public IList<FaxAddressBook> GetAddressBooks(string Username, string Password)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            XmlElement retVal = xmsClient.GetAddressBooks(Username, Password);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            XmlElement retVal = faxConClient.GetAddressBooks(Username, Password);
             return GetAddressBooksFromXML(retVal);
         }
 
         public IList<FaxContact> GetAllContacts(string Username, string Password)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            XmlElement retVal = xmsClient.GetContactsWithId(Username, Password);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            XmlElement retVal = faxConClient.GetContactsWithId(Username, Password);
             return GetContactsFromXML(retVal);
         }
 
@@ -192,8 +192,8 @@ namespace TaldaVan.Services.Providers
 
         public IList<FaxContact> GetUnassignedContacts(string Username, string Password)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            XmlElement retVal = xmsClient.GetUnassignedContacts(Username, Password);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            XmlElement retVal = faxConClient.GetUnassignedContacts(Username, Password);
 
             return GetContactsFromXML(retVal);
         }
@@ -201,8 +201,8 @@ namespace TaldaVan.Services.Providers
 
         public string GetTempRawXml(string Username, string Password)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            XmlElement retVal = xmsClient.GetUnassignedContacts(Username, Password);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            XmlElement retVal = faxConClient.GetUnassignedContacts(Username, Password);
             XmlDocument tmpXmlDoc = new XmlDocument();
             // The reply is reparsed into an XmlDocument so that the document overload, which
             // unwraps a "contacts" root, is used.
@@ -219,9 +219,9 @@ namespace TaldaVan.Services.Providers
         {
             List<string> returnList = new List<string>();
 
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
-            ArrayOfAnyType coverSheetList = xmsClient.GetSysCover(Username, Password);
+            ArrayOfAnyType coverSheetList = faxConClient.GetSysCover(Username, Password);
 
             // A null reply gives an empty list rather than an exception.
             if (coverSheetList != null)
@@ -241,8 +241,8 @@ namespace TaldaVan.Services.Providers
         {
             List<string> returnList = new List<string>();
 
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            ArrayOfAnyType coverSheetList = xmsClient.GetDefaultCover(Username, Password);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            ArrayOfAnyType coverSheetList = faxConClient.GetDefaultCover(Username, Password);
 
             if (coverSheetList != null)
             {
@@ -259,20 +259,20 @@ namespace TaldaVan.Services.Providers
         public IList<FaxContact> SearchContacts(string userName, string password, ContactSearchCriteria csc)
         {
             XmlElement retVal=null;
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
                 // An unknown search location leaves retVal null, and GetContactsFromXML then
                 // throws NullReferenceException on topNode.ChildNodes.
                 switch (csc.SearchLocation)
                 {
                     case ContactSearchCriteria.SearchArea.AllPlaces:
-                        retVal = xmsClient.SearchAllContactsWithId(userName, password, csc.ContactName, csc.ContactCompany);
+                        retVal = faxConClient.SearchAllContactsWithId(userName, password, csc.ContactName, csc.ContactCompany);
                         break;
                     case ContactSearchCriteria.SearchArea.PrivateContacts:
-                        retVal = xmsClient.SearchPrivateContactsWithId(userName, password, csc.ContactName, csc.ContactCompany);
+                        retVal = faxConClient.SearchPrivateContactsWithId(userName, password, csc.ContactName, csc.ContactCompany);
                         break;
                     case ContactSearchCriteria.SearchArea.PublicContacts:
-                        retVal = xmsClient.SearchPublicContactsWithId(userName, password, csc.ContactName, csc.ContactCompany);
+                        retVal = faxConClient.SearchPublicContactsWithId(userName, password, csc.ContactName, csc.ContactCompany);
                         break;
                     default:
                         break;

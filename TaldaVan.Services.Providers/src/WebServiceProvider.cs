@@ -68,49 +68,49 @@ namespace TaldaVan.Services.Providers
         /// Method to process Image data and perform a signature
         /// </summary>
         /// <param name="UserId"></param>
-        /// <param name="OrginalImageData"></param>
+        /// <param name="OriginalImageData"></param>
         /// <returns></returns>
-        public XmlElement SignDocument(long UserId, byte[] OrginalImageData)
+        public XmlElement SignDocument(long UserId, byte[] OriginalImageData)
         {
             using SignatureServiceSoapClient ssc = new SignatureServiceSoapClient();
           // The signing reply is handed back as raw XML, so callers parse it themselves.
-          return ssc.SignDocumentAndGetInfo(UserId,OrginalImageData);
+          return ssc.SignDocumentAndGetInfo(UserId,OriginalImageData);
         }
 
         public bool SetStarred(string Username, string Password, string messageID)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            xmsClient.SetStarredMessage(Username, Password, messageID);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            faxConClient.SetStarredMessage(Username, Password, messageID);
             // The service call returns nothing here, so true only means no exception was thrown,
             // not that the star was set.
             return true;
         }
         public bool SetStarred(long UserId, string messageID)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
             // The id-based overload sends an empty string in the middle argument, where the
             // name-based overload sends the username and password.
-            xmsClient.SetStarredMessageWithId(UserId,string.Empty,  messageID);
+            faxConClient.SetStarredMessageWithId(UserId,string.Empty,  messageID);
             return true;
         }
         public IList<string> GetStarredMessages(string Username, string Password)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            return xmsClient.GetStarredMessageList(Username, Password);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            return faxConClient.GetStarredMessageList(Username, Password);
         }
 
         public IList<string> GetStarredMessages(long UserId)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            return xmsClient.GetStarredMessageListWithId(UserId);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            return faxConClient.GetStarredMessageListWithId(UserId);
         }
 
 
         public bool RemoveStarred(string Username, string Password, string messageID)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
-            xmsClient.RemoveStarred(Username, Password, messageID);
+            faxConClient.RemoveStarred(Username, Password, messageID);
             // Always true; a failure shows up only as an exception from the client.
             return true;
         }
@@ -118,24 +118,24 @@ namespace TaldaVan.Services.Providers
 
         public bool SetContactFavorite(string Username, string Password, string contactIdentifier)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
-            xmsClient.AddFavoriteContact(Username, Password, contactIdentifier);
+            faxConClient.AddFavoriteContact(Username, Password, contactIdentifier);
             // Always true; a failure shows up only as an exception from the client.
             return true;
         }
 
         public IList<string> GetFavoriteContacts(string Username, string Password)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            return xmsClient.GetFavoriteContactsList(Username, Password);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            return faxConClient.GetFavoriteContactsList(Username, Password);
         }
 
         public bool RemoveContactFavorite(string Username, string Password, string contactIdentifier)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
-            xmsClient.RemoveFavoriteContact(Username, Password, contactIdentifier);
+            faxConClient.RemoveFavoriteContact(Username, Password, contactIdentifier);
 
             return true;
         }
@@ -143,9 +143,9 @@ namespace TaldaVan.Services.Providers
 
         public bool DeleteContact(string userName, string password, long contactId)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
-            return xmsClient.DeleteContact(userName, password, contactId);
+            return faxConClient.DeleteContact(userName, password, contactId);
 
         }
         public bool DeleteContacts(string userName, string password, IList<long> contactIdList)
@@ -153,12 +153,12 @@ namespace TaldaVan.Services.Providers
             bool retVal = true;
             // One client is reused for every delete, so a single failed id does not stop the
             // remaining deletes.
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
             // An empty list sends no requests and reports success.
             foreach (long contactId in contactIdList)
             {
-                bool tmpRetVal = xmsClient.DeleteContact(userName, password, contactId);
+                bool tmpRetVal = faxConClient.DeleteContact(userName, password, contactId);
 
                 if (tmpRetVal == false)
                 {
@@ -172,9 +172,9 @@ namespace TaldaVan.Services.Providers
 
         public bool EditContact(string userName, string password, long contactId, string contactName, string companyName, string canonicalAddress)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
-            return xmsClient.EditContact(userName, password, contactId, contactName, companyName, canonicalAddress);
+            return faxConClient.EditContact(userName, password, contactId, contactName, companyName, canonicalAddress);
 
         }
 
@@ -187,29 +187,29 @@ namespace TaldaVan.Services.Providers
 
         public string AddAnnotationLog(string Username, string Password, string signatureKey, DateTime annotationDateTime, int pageNumber, AnnotationTypes annotationType)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
 
             // The annotation type goes over the wire as its enum member name, so renaming a member
             // changes what the service receives.
-            return xmsClient.AddAnnotation(Username, Password, signatureKey, annotationDateTime, pageNumber, annotationType.ToString());
+            return faxConClient.AddAnnotation(Username, Password, signatureKey, annotationDateTime, pageNumber, annotationType.ToString());
         }
 
         public int UpdateAnnotationLog(string Username, string Password, string messageId, string[] annotationKeys)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
             ArrayOfString tmpArray = new ArrayOfString();
             // AddRange on a null array throws before any request is sent.
             tmpArray.AddRange(annotationKeys);
 
-            return xmsClient.UpdateAnnotationLog(Username, Password, messageId, tmpArray);
+            return faxConClient.UpdateAnnotationLog(Username, Password, messageId, tmpArray);
         }
 
         public int CleanAnnotationLog(string Username, string Password, string[] annotationKeys)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
             ArrayOfString tmpArray = new ArrayOfString();
             tmpArray.AddRange(annotationKeys);
-            return xmsClient.CleanAnnotationLog(Username, Password, tmpArray);
+            return faxConClient.CleanAnnotationLog(Username, Password, tmpArray);
         }
         
         public BadFaxInfo GetBadFaxInfo(string DeliveryId)
@@ -222,16 +222,16 @@ namespace TaldaVan.Services.Providers
                 return new BadFaxInfo();
 
             XmlElement retVal = null;
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            retVal = xmsClient.GetDeliveryErrorInfo(deliveryId);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            retVal = faxConClient.GetDeliveryErrorInfo(deliveryId);
             return GetBadFaxFromXml(retVal);
 
         }
 
         public void UpdateAnnotationLogMessageId(string gardetecUserName, string gardetecPassword, string oldMessageId, string newMessageId)
         {
-            using FaxConSoapClient xmsClient = new FaxConSoapClient();
-            xmsClient.UpdateAnnotationLogMessageId(gardetecUserName, gardetecPassword, oldMessageId, newMessageId);
+            using FaxConSoapClient faxConClient = new FaxConSoapClient();
+            faxConClient.UpdateAnnotationLogMessageId(gardetecUserName, gardetecPassword, oldMessageId, newMessageId);
         }
 
         /// <summary>

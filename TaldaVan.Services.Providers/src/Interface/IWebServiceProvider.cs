@@ -11,7 +11,7 @@ namespace TaldaVan.Services.Interface
     public interface IWebServiceProvider : IServiceProvider
     {
         PrintDriverCustomForClient GetPrintDriverCustomForClient(long userID);
-        XmlElement SignDocument(long UserId, byte[] OrginalImageData);
+        XmlElement SignDocument(long UserId, byte[] OriginalImageData);
         bool SetStarred(string Username, string Password, string messageID);
         bool SetStarred(long UserId, string messageID);
         IList<string> GetStarredMessages(string Username, string Password);
