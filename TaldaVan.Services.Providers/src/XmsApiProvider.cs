@@ -293,10 +293,9 @@ namespace TaldaVan.Services.Providers
             }
 
             List<FaxMessage> faxMessages = new List<FaxMessage>();
-            // messageId is an array of messageIds
-            var messageId = xSession.xqMessageList(SystemFolders.HOLD.ToString(), true, true, MaxResponses);
+            var messageIds = xSession.xqMessageList(SystemFolders.HOLD.ToString(), true, true, MaxResponses);
 
-                foreach (string msgId in messageId)
+                foreach (string msgId in messageIds)
                 {
                     faxMessages.Add(GetMessage(msgId));
                 }
@@ -313,13 +312,12 @@ namespace TaldaVan.Services.Providers
 
             List<FaxMessage> faxMessages = new List<FaxMessage>();
 
-            // messageId is an array of messageIds
-            var messageId = xSession.xqMessageList(SystemFolders.HOLD.ToString(), true, true, MaxResponses);
+            var messageIds = xSession.xqMessageList(SystemFolders.HOLD.ToString(), true, true, MaxResponses);
 
             // A null id list from the server is treated as empty here.
-            if (messageId != null)
+            if (messageIds != null)
             {
-                foreach (string msgId in messageId)
+                foreach (string msgId in messageIds)
                 {
                     faxMessages.Add(GetMessage(msgId));
                 }
@@ -363,10 +361,9 @@ namespace TaldaVan.Services.Providers
                 throw new ApplicationException("No session found.  Call CreateSession before you call GetInboxMessages.");
             }
 
-            // messageId is an array of messageIds
-            var messageId = xSession.xqMessageList(SystemFolders.INBOX.ToString(), true, true, MaxResponses);
+            var messageIds = xSession.xqMessageList(SystemFolders.INBOX.ToString(), true, true, MaxResponses);
 
-            return messageId;
+            return messageIds;
         }
 
         List<FaxMessage> Interface.IXmsApiProvider.GetInboxMessages(int MaxResponses)
@@ -378,13 +375,9 @@ namespace TaldaVan.Services.Providers
 
             List<FaxMessage> faxMessages = new List<FaxMessage>();
 
-            string startDate = DateTime.Now.ToString();
-            string endDate = DateTime.Now.Subtract(new TimeSpan(730, 0, 0, 0)).ToString();
+            var messageIds = xSession.xqMessageList(SystemFolders.INBOX.ToString(), true, true, MaxResponses);
 
-            // messageId is an array of messageIds
-            var messageId = xSession.xqMessageList(SystemFolders.INBOX.ToString(), true, true, MaxResponses);
-
-            foreach (string msgId in messageId)
+            foreach (string msgId in messageIds)
             {
                 faxMessages.Add(GetMessage(msgId));
             }
@@ -404,10 +397,9 @@ namespace TaldaVan.Services.Providers
 
             List<FaxMessage> faxMessages = new List<FaxMessage>();
 
-            // messageId is an array of messageIds
-            var messageId = xSession.xqMessageList(SystemFolders.INBOX.ToString(), true, startDate, endDate, true, MaxResponses);
+            var messageIds = xSession.xqMessageList(SystemFolders.INBOX.ToString(), true, startDate, endDate, true, MaxResponses);
 
-            foreach (string msgId in messageId)
+            foreach (string msgId in messageIds)
             {
                 faxMessages.Add(GetMessage(msgId));
             }
@@ -427,12 +419,11 @@ namespace TaldaVan.Services.Providers
 
             List<FaxMessage> faxMessages = new List<FaxMessage>();
 
-            // messageId is an array of messageIds
-            var messageId = xSession.xqMessageList(SystemFolders.INBOX.ToString(), true, startDate, endDate, true, MaxResponses);
+            var messageIds = xSession.xqMessageList(SystemFolders.INBOX.ToString(), true, startDate, endDate, true, MaxResponses);
 
-            if (messageId != null)
+            if (messageIds != null)
             {
-                foreach (string msgId in messageId)
+                foreach (string msgId in messageIds)
                 {
                     faxMessages.Add(GetMessage(msgId));
                 }
@@ -478,27 +469,26 @@ namespace TaldaVan.Services.Providers
 
             List<FaxMessage> faxMessages = new List<FaxMessage>();
 
-            // messageId is an array of messageIds
-            var messageId = xSession.xqMessageList(SystemFolders.SENT.ToString(), true, startDate, endDate, true, MaxResponses);
+            var messageIds = xSession.xqMessageList(SystemFolders.SENT.ToString(), true, startDate, endDate, true, MaxResponses);
 
-            foreach(string m in messageId)
+            foreach(string m in messageIds)
                 faxMessages.Add(GetMessage(m));
 
                 // Only messages whose status label is COMPLETE are returned, even though the SENT
                 // folder is queried.
-                var complFm = faxMessages.FindAll(
+                var completeMessages = faxMessages.FindAll(
                 delegate(FaxMessage p)
                 {
                     return p.Status != null && p.Status.ToUpper().Equals("COMPLETE");
                 }
             );
 
-            if (complFm == null)
+            if (completeMessages == null)
             {
-                complFm = new List<FaxMessage>();
+                completeMessages = new List<FaxMessage>();
             }
 
-            return FaxMessageSorter.Sort(complFm, FaxMessageSortColumns.MessageName);
+            return FaxMessageSorter.Sort(completeMessages, FaxMessageSortColumns.MessageName);
         }
 
         List<FaxMessage> Interface.IXmsApiProvider.GetFailedMessages(int MaxResponses, DateTime StartDate, DateTime EndDate)
@@ -513,10 +503,9 @@ namespace TaldaVan.Services.Providers
 
             List<FaxMessage> faxMessages = new List<FaxMessage>();
 
-            // messageId is an array of messageIds
-            var messageId = xSession.xqMessageList(SystemFolders.FAILED.ToString(), true, startDate, endDate, true, MaxResponses);
+            var messageIds = xSession.xqMessageList(SystemFolders.FAILED.ToString(), true, startDate, endDate, true, MaxResponses);
 
-            foreach (string msgId in messageId)
+            foreach (string msgId in messageIds)
             {
                 faxMessages.Add(GetMessage(msgId));
             }
@@ -537,12 +526,11 @@ namespace TaldaVan.Services.Providers
 
             List<FaxMessage> faxMessages = new List<FaxMessage>();
 
-            // messageId is an array of messageIds
-            var messageId = xSession.xqMessageList(SystemFolders.SENT.ToString(), true, startDate, endDate, true, MaxResponses);
+            var messageIds = xSession.xqMessageList(SystemFolders.SENT.ToString(), true, startDate, endDate, true, MaxResponses);
 
-            if (messageId != null)
+            if (messageIds != null)
             {
-                foreach (string msgId in messageId)
+                foreach (string msgId in messageIds)
                 {
                     faxMessages.Add(GetMessage(msgId));
                 }
@@ -586,10 +574,9 @@ namespace TaldaVan.Services.Providers
 
             List<FaxMessage> faxMessages = new List<FaxMessage>();
 
-            // messageId is an array of messageIds
-            var messageId = xSession.xqMessageList(SystemFolders.OUTBOX.ToString(), true, false, true, MaxResponses);
+            var messageIds = xSession.xqMessageList(SystemFolders.OUTBOX.ToString(), true, false, true, MaxResponses);
 
-            foreach (string msgId in messageId)
+            foreach (string msgId in messageIds)
             {
                 faxMessages.Add(GetMessage(msgId));
             }
@@ -635,38 +622,38 @@ namespace TaldaVan.Services.Providers
             }
             try
             {
-                IXmsDelivery xInfo = xSession.xqDeliveryInfo(messageId, 1);
+                IXmsDelivery xDelivery = xSession.xqDeliveryInfo(messageId, 1);
                 IXmsMessage xMessageInfo = xSession.xqMessageInfo(messageId);
 
                 FaxMessage faxMessage = new FaxMessage();
-                faxMessage.DocumentId = xInfo.xMessage.nNumber;
-                faxMessage.MessageId = xInfo.xMessage.sID;
-                faxMessage.DateSentDate = DateTime.Parse(xInfo.xInfo.xDateTime.sCreated);
-                faxMessage.Reference = xInfo.xMessage.sTrackingKey;
+                faxMessage.DocumentId = xDelivery.xMessage.nNumber;
+                faxMessage.MessageId = xDelivery.xMessage.sID;
+                faxMessage.DateSentDate = DateTime.Parse(xDelivery.xInfo.xDateTime.sCreated);
+                faxMessage.Reference = xDelivery.xMessage.sTrackingKey;
 
                 faxMessage.IsRead = xMessageInfo.xFlags.bAcknowledged;
                 faxMessage.IsComplete = xMessageInfo.xStatus.bIsComplete;
                 faxMessage.IsSuccess = xMessageInfo.xStatus.bIsSuccess;
                 faxMessage.ErrorCode = xMessageInfo.xStatus.nErrorCode.ToString();
                 faxMessage.PercentComplete = xMessageInfo.xStatus.nPercent;
-                faxMessage.ErrorInfo = xInfo.xStatus.sErrorInfo;
+                faxMessage.ErrorInfo = xDelivery.xStatus.sErrorInfo;
                 faxMessage.ErrorInfoExtended = xMessageInfo.xStatus.sErrorInfoEx;
                 // Status is upper-cased here, which GetSentMessages relies on when it compares
                 // against "COMPLETE".
                 faxMessage.Status = xMessageInfo.xStatus.sLabel.ToUpper();
 
                 // If the sender has no contact name, the caller number is shown instead.
-                faxMessage.Sender = xInfo.xSender.xContact.sName;
+                faxMessage.Sender = xDelivery.xSender.xContact.sName;
                 if (string.IsNullOrEmpty(faxMessage.Sender))
                 {
-                    faxMessage.Sender = xInfo.xSender.xFax.sCPN;
+                    faxMessage.Sender = xDelivery.xSender.xFax.sCPN;
                 }
-                faxMessage.SenderFax = xInfo.xSender.xFax.sCPN;
-                faxMessage.SenderCompany = xInfo.xSender.xContact.sCompany;
+                faxMessage.SenderFax = xDelivery.xSender.xFax.sCPN;
+                faxMessage.SenderCompany = xDelivery.xSender.xContact.sCompany;
 
-                faxMessage.Recipient = xInfo.xReceiver.xContact.sName;
-                faxMessage.RecipientCompany = xInfo.xReceiver.xContact.sCompany;
-                faxMessage.RecipientFax = xInfo.xReceiver.xAddress.sCanonical;
+                faxMessage.Recipient = xDelivery.xReceiver.xContact.sName;
+                faxMessage.RecipientCompany = xDelivery.xReceiver.xContact.sCompany;
+                faxMessage.RecipientFax = xDelivery.xReceiver.xAddress.sCanonical;
 
                 List<FaxContact> faxContacts = new List<FaxContact>();
 
@@ -676,9 +663,9 @@ namespace TaldaVan.Services.Providers
                 {
                     FaxContact faxContact = new FaxContact();
                     faxContact.ContactId = 1;
-                    faxContact.ContactName = xInfo.xReceiver.xContact.sName;
-                    faxContact.CompanyName = xInfo.xReceiver.xContact.sCompany;
-                    SetContactBasedOnCanonicalAddress(ref faxContact, xInfo.xReceiver.xAddress.sCanonical);
+                    faxContact.ContactName = xDelivery.xReceiver.xContact.sName;
+                    faxContact.CompanyName = xDelivery.xReceiver.xContact.sCompany;
+                    SetContactBasedOnCanonicalAddress(ref faxContact, xDelivery.xReceiver.xAddress.sCanonical);
 
                     // Adding to contact list
                     faxContacts.Add(faxContact);
@@ -690,13 +677,13 @@ namespace TaldaVan.Services.Providers
                     // where other types were dropped.
                     for (int i = 1; i <= xMessageInfo.xInfo.nDeliveryCount; i++)
                     {
-                        IXmsDelivery deliveryXinfo = xSession.xqDeliveryInfo(messageId, i);
-                        if(deliveryXinfo.xInfo.sAddressType == "FAX" || deliveryXinfo.xInfo.sAddressType == "EMAIL"){
+                        IXmsDelivery xRecipientDelivery = xSession.xqDeliveryInfo(messageId, i);
+                        if(xRecipientDelivery.xInfo.sAddressType == "FAX" || xRecipientDelivery.xInfo.sAddressType == "EMAIL"){
                             FaxContact faxContact = new FaxContact();
                             faxContact.ContactId = i;
-                            faxContact.ContactName = deliveryXinfo.xReceiver.xContact.sName;
-                            faxContact.CompanyName = deliveryXinfo.xReceiver.xContact.sCompany;
-                            SetContactBasedOnCanonicalAddress(ref faxContact, deliveryXinfo.xReceiver.xAddress.sCanonical);
+                            faxContact.ContactName = xRecipientDelivery.xReceiver.xContact.sName;
+                            faxContact.CompanyName = xRecipientDelivery.xReceiver.xContact.sCompany;
+                            SetContactBasedOnCanonicalAddress(ref faxContact, xRecipientDelivery.xReceiver.xAddress.sCanonical);
                             // Adding to contact list
                             faxContacts.Add(faxContact);
                         }
@@ -706,20 +693,20 @@ namespace TaldaVan.Services.Providers
 
                 // The transmitted page count is preferred. When it is below 1, as before
                 // transmission, the delivery's own page count is used.
-                faxMessage.NumberPages = xInfo.xTransmission.xFax.nPageCount;
+                faxMessage.NumberPages = xDelivery.xTransmission.xFax.nPageCount;
                 if (faxMessage.NumberPages < 1)
                 {
-                    faxMessage.NumberPages = xInfo.xInfo.nPageCount;
+                    faxMessage.NumberPages = xDelivery.xInfo.nPageCount;
                 }
 
-                faxMessage.Subject = xInfo.xMessage.sSubject.ToString();
-                faxMessage.Notes = xInfo.xMessage.sNotes.ToString();
+                faxMessage.Subject = xDelivery.xMessage.sSubject.ToString();
+                faxMessage.Notes = xDelivery.xMessage.sNotes.ToString();
 
-                faxMessage.DeliveryId = xInfo.xInfo.sID;
+                faxMessage.DeliveryId = xDelivery.xInfo.sID;
 
-                if (xInfo.zBarcode != null && xInfo.zBarcode.Length > 0 && !string.IsNullOrEmpty(xInfo.zBarcode[0].sData))
+                if (xDelivery.zBarcode != null && xDelivery.zBarcode.Length > 0 && !string.IsNullOrEmpty(xDelivery.zBarcode[0].sData))
                 {
-                    string barcode = xInfo.zBarcode[0].sData;
+                    string barcode = xDelivery.zBarcode[0].sData;
                     string[] subjectAndReference = GetBarcodeSubjectAndReference(barcode);
 
                     if (subjectAndReference.Length == 2 && (!string.IsNullOrEmpty(subjectAndReference[0]) || !string.IsNullOrEmpty(subjectAndReference[1])))
@@ -740,10 +727,10 @@ namespace TaldaVan.Services.Providers
 
                 // Page count is worked out again after the barcode check so it can be adjusted for
                 // a barcode page.
-                faxMessage.NumberPages = xInfo.xTransmission.xFax.nPageCount;
+                faxMessage.NumberPages = xDelivery.xTransmission.xFax.nPageCount;
                 if (faxMessage.NumberPages < 1)
                 {
-                    faxMessage.NumberPages = xInfo.xInfo.nPageCount;
+                    faxMessage.NumberPages = xDelivery.xInfo.nPageCount;
                 }
 
                 // The barcode page is not counted as content. It is taken off only when more than
@@ -781,8 +768,8 @@ namespace TaldaVan.Services.Providers
         private string[] GetBarcodeSubjectAndReference(string barcodeText)
         {
             List<string> values = new List<string>() { string.Empty, string.Empty };
-            bool hasSubject = barcodeText.ToUpper().Contains("SUBJECT=".ToUpper());
-            bool hasTracking = barcodeText.ToUpper().Contains("TRACKING=".ToUpper());
+            bool hasSubject = barcodeText.ToUpper().Contains("SUBJECT=");
+            bool hasTracking = barcodeText.ToUpper().Contains("TRACKING=");
             int subjectIndex = 0;
             int trackingIndex = 0;
             int subjectLength = 0;
@@ -790,12 +777,12 @@ namespace TaldaVan.Services.Providers
 
             if (hasSubject)
             {
-                subjectIndex = barcodeText.ToUpper().IndexOf("SUBJECT=".ToUpper());
+                subjectIndex = barcodeText.ToUpper().IndexOf("SUBJECT=");
             }
 
             if (hasTracking)
             {
-                trackingIndex = barcodeText.ToUpper().IndexOf("TRACKING=".ToUpper());
+                trackingIndex = barcodeText.ToUpper().IndexOf("TRACKING=");
             }
 
             int subjectStart = subjectIndex + "SUBJECT=".Length;
@@ -859,7 +846,7 @@ namespace TaldaVan.Services.Providers
         /// </summary>
         private string CreateMessageSendTime(int fromNow)
         {
-            DateTime msgTime = DateTime.Now.AddMinutes((double)fromNow);
+            DateTime msgTime = DateTime.Now.AddMinutes(fromNow);
             string time = string.Format("{0:yyyyMMdd}", msgTime) + "." + string.Format("{0:HHmmss}", msgTime);
 
             return time;
