@@ -22,7 +22,7 @@ namespace TaldaVan.Services.Providers
                 throw new Exception("ProviderFactory.GetProvider<T>() not allowed for type.  Only the type's specific Get is allowed.");
             }
 
-            return (T)Activator.CreateInstance<T>();
+            return Activator.CreateInstance<T>();
         }
 
         public static TaldaVan.Services.Interface.IServiceProvider GetWelsarixApi()

@@ -170,9 +170,7 @@ namespace TaldaVan.Services.Providers
             byte[] image = File.ReadAllBytes(@"c:\testtemp.tif");
             outputStream.Write(image, 0, image.Length);
 
-            Int32 imageCount = 5;
-
-            return imageCount;
+            return 5;
         }
 
         public string SendFax(System.Xml.XmlDocument xmlPayload, System.Collections.IList documentStreamList, out string ErrorMessage)
