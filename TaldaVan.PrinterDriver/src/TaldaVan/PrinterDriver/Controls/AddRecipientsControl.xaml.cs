@@ -191,7 +191,7 @@ namespace TaldaVan.PrinterDriver.Controls
             {
                 // An exact-match search with both name and company blank shows an empty result
                 // list without calling the service.
-                if (txtContactSearchName.Text.Length == 0 && txtContactSearchCompany.Text.Length == 0 && cbIFeelLucky.IsChecked.Value)
+                if (txtContactSearchName.Text.Length == 0 && txtContactSearchCompany.Text.Length == 0 && cbExactMatch.IsChecked.Value)
                 {
                     _SearchContactCollection = new ObservableCollection<FaxContact>(contacts);
                 }
@@ -200,7 +200,7 @@ namespace TaldaVan.PrinterDriver.Controls
                     IWebServiceProvider faxCon = (IWebServiceProvider)ProviderFactory.GetFaxCon(true);
                     // The checkbox is passed negated, so a checked "Exact match" sends false for
                     // this criteria argument.
-                    ContactSearchCriteria sc = new ContactSearchCriteria(txtContactSearchName.Text, txtContactSearchCompany.Text, (!cbIFeelLucky.IsChecked).Value, SearchArea);
+                    ContactSearchCriteria sc = new ContactSearchCriteria(txtContactSearchName.Text, txtContactSearchCompany.Text, (!cbExactMatch.IsChecked).Value, SearchArea);
                     contacts = faxCon.SearchContacts(App.Current.Properties["Username"].ToString(), App.Current.Properties["Password"].ToString(), sc);
                     _SearchContactCollection = new ObservableCollection<FaxContact>(contacts);
                 }
@@ -456,7 +456,7 @@ namespace TaldaVan.PrinterDriver.Controls
         {
             txtContactSearchCompany.Clear();
             txtContactSearchName.Clear();
-            cbIFeelLucky.IsChecked = false;
+            cbExactMatch.IsChecked = false;
             // Index 0 is "Private", the default area used when the search panel opens.
             lstSearchArea.SelectedIndex = 0;
 
