@@ -61,14 +61,14 @@ namespace TaldaVan.PrinterDriver
             if (DriverCustomization.Get().ChangeLogo)
             {
 
-                string img = DriverCustomization.Get().ImageFilename;
-                string imge = String.Format("pack://application:,,,/TaldaVan.PrinterDriver;component/Images/{0}.ico", img);
-                ImageSourceConverter c = new System.Windows.Media.ImageSourceConverter();
+                string imageFilename = DriverCustomization.Get().ImageFilename;
+                string iconPack = String.Format("pack://application:,,,/TaldaVan.PrinterDriver;component/Images/{0}.ico", imageFilename);
+                ImageSourceConverter converter = new ImageSourceConverter();
                 try
                 {
-                    if (c.ConvertFromString(imge) != null)
+                    if (converter.ConvertFromString(iconPack) != null)
                     {
-                        this.Icon = c.ConvertFromString(imge) as ImageSource;
+                        this.Icon = converter.ConvertFromString(iconPack) as ImageSource;
                     }
                 }
                 catch
@@ -123,10 +123,7 @@ namespace TaldaVan.PrinterDriver
         private BitmapSource Resize(BitmapSource original, double originalScale, double newScale)
         {
             double scale = newScale / originalScale;
-
-            ScaleTransform resize = new ScaleTransform(scale, scale);
-            TransformedBitmap tbmp = new TransformedBitmap(original, resize);
-            return tbmp;
+            return new TransformedBitmap(original, new ScaleTransform(scale, scale));
         }
 
         private ImageSource CreateResizedImage(ImageSource source, int width, int height)
@@ -172,20 +169,19 @@ namespace TaldaVan.PrinterDriver
                 }
             }
 
-            string path2 = System.Guid.NewGuid().ToString() + ".tif";
-            path2 = @"C:\GardeTec\temp\" + path2;
-            ((App)App.Current).TemporaryFiles.Add(path2);
-            using (FileStream fs = File.Create(path2))
+            string tempFileName = System.Guid.NewGuid().ToString() + ".tif";
+            tempFileName = @"C:\GardeTec\temp\" + tempFileName;
+            ((App)App.Current).TemporaryFiles.Add(tempFileName);
+            using (FileStream fs = File.Create(tempFileName))
             {
                 try
                 {
                     encoder.Save(fs);
                     // The document moves to the new file only once it is written whole.
-                    Application.Current.Properties["DocumentPath"] = path2;
+                    Application.Current.Properties["DocumentPath"] = tempFileName;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string mess = ex.Message;
                 }
             }
         }
@@ -233,22 +229,22 @@ namespace TaldaVan.PrinterDriver
             _Signed = true;
             DateTime signedDateTime = DateTime.Now;
             string signatureString = "";
-            IWebServiceProvider WebServiceProvider = (IWebServiceProvider)ProviderFactory.GetFaxCon(true);
+            IWebServiceProvider webServiceProvider = (IWebServiceProvider)ProviderFactory.GetFaxCon(true);
             long userId = (long)Application.Current.Properties["UserId"];
             Byte[] image = SaveImageToBytes();
-            XmlElement ele = WebServiceProvider.SignDocument(userId, image);
-            if (ele != null)
+            XmlElement signatureInfo = webServiceProvider.SignDocument(userId, image);
+            if (signatureInfo != null)
             {
-                string firstname = ele.Attributes["FirstName"].Value;
-                string lastname = ele.Attributes["LastName"].Value;
-                signedDateTime = Convert.ToDateTime(ele.Attributes["Date"].Value);
-                signatureString = ele.Attributes["Signature"].Value;
+                string firstname = signatureInfo.Attributes["FirstName"].Value;
+                string lastname = signatureInfo.Attributes["LastName"].Value;
+                signedDateTime = Convert.ToDateTime(signatureInfo.Attributes["Date"].Value);
+                signatureString = signatureInfo.Attributes["Signature"].Value;
 
                 Application.Current.Properties["FullName"] = firstname + " " + lastname;
                 SaveUserXmlFile();
             }
 
-            string annotationKey = WebServiceProvider.AddAnnotationLog((string)Application.Current.Properties["Username"], (string)Application.Current.Properties["Password"], signatureString, signedDateTime, iPage, AnnotationTypes.AudioSignature);
+            string annotationKey = webServiceProvider.AddAnnotationLog((string)Application.Current.Properties["Username"], (string)Application.Current.Properties["Password"], signatureString, signedDateTime, iPage, AnnotationTypes.AudioSignature);
             ((App)App.Current).UnsavedAnnotationKeys.Add(annotationKey);
             _cancelableAnnotationKeys.Add(annotationKey);
 
@@ -261,12 +257,10 @@ namespace TaldaVan.PrinterDriver
                 username = username.Substring(0, 4);
 
             string GardeTecId = username + annotationKey;
-             string txt2 = "Digitally Signed: " + Application.Current.Properties["FullName"].ToString() + System.Environment.NewLine + "Gardetec ID: " + GardeTecId + " at " + signedDateTime.ToShortDateString() + " at " + signedDateTime.ToString("HH:mm:ss");
+             string signatureText = "Digitally Signed: " + Application.Current.Properties["FullName"].ToString() + System.Environment.NewLine + "Gardetec ID: " + GardeTecId + " at " + signedDateTime.ToShortDateString() + " at " + signedDateTime.ToString("HH:mm:ss");
             
-            System.Windows.Controls.Image originalBmp = new System.Windows.Controls.Image();
-
             FormattedText formattedText = new FormattedText(
-               txt2,
+               signatureText,
                new CultureInfo("en-us"),
                FlowDirection.LeftToRight,
                new Typeface(new System.Windows.Media.FontFamily("Arial"),
@@ -359,8 +353,8 @@ namespace TaldaVan.PrinterDriver
             {
                 string username = (string)Application.Current.Properties["Username"];
                 string password = (string)Application.Current.Properties["Password"];
-                IWebServiceProvider WebServiceProvider = (IWebServiceProvider)ProviderFactory.GetFaxCon(true);
-                WebServiceProvider.CleanAnnotationLog(username, password, _cancelableAnnotationKeys.ToArray());
+                IWebServiceProvider webServiceProvider = (IWebServiceProvider)ProviderFactory.GetFaxCon(true);
+                webServiceProvider.CleanAnnotationLog(username, password, _cancelableAnnotationKeys.ToArray());
                 _cancelableAnnotationKeys.Clear();
             }
         }

@@ -393,9 +393,9 @@ namespace TaldaVan.PrinterDriver
 
                 //Get the list of recipients from the IE cookie (if available)
                 ICustomerCustomizationProvider customerCustomizationProvider = (ICustomerCustomizationProvider)ProviderFactory.GetProvider<CustomerCustomizationProvider>();
-                Uri m_cookieUrl = new Uri(DriverCustomization.Get().CookieDomainURL);
-                String m_cookieName = DriverCustomization.Get().CookieName;
-                TaldaVan.BusinessObjects.PrintDriverLocalRecipientCollection localRecipient = new TaldaVan.BusinessObjects.PrintDriverLocalRecipientCollection(m_cookieUrl, m_cookieName);
+                Uri cookieUrl = new Uri(DriverCustomization.Get().CookieDomainURL);
+                String cookieName = DriverCustomization.Get().CookieName;
+                TaldaVan.BusinessObjects.PrintDriverLocalRecipientCollection localRecipient = new TaldaVan.BusinessObjects.PrintDriverLocalRecipientCollection(cookieUrl, cookieName);
 
                 // Only a valid cookie supplies recipients, subject and tracking; otherwise the
                 // customer default recipients are used and subject and tracking are left
@@ -442,7 +442,7 @@ namespace TaldaVan.PrinterDriver
                             }
                             catch(Exception ex)
                             {
-                                ((Application.Current as App) as App).LogExceptionDetails(ex);
+                                (Application.Current as App).LogExceptionDetails(ex);
                                 txtTracking.Text = "";
                             }
                         
@@ -490,7 +490,7 @@ namespace TaldaVan.PrinterDriver
                 }
 
             }catch(Exception ex){
-                ((Application.Current as App) as App).LogExceptionDetails(ex);
+                (Application.Current as App).LogExceptionDetails(ex);
             }
 
 

@@ -124,10 +124,6 @@ namespace TaldaVan.PrinterDriver.Controls
         {
             SendFaxResults returnResults = new SendFaxResults();
 
-            XmlDocument xmlReturn = new XmlDocument();
-            System.IO.StringWriter stringWriter = new System.IO.StringWriter();
-            System.Xml.XmlTextWriter xmlTextWriter = new System.Xml.XmlTextWriter(stringWriter);
-
             string messageID;
             string recipientName = string.Empty;
             string recipientCompany = string.Empty;
@@ -145,52 +141,52 @@ namespace TaldaVan.PrinterDriver.Controls
             string password = Application.Current.Properties["Password"].ToString();
             string host = "xms-host.example";
             int port = 80;
-            IXmsApiProvider _provider;
+            IXmsApiProvider provider;
             try
             {
-                string ErrorDetails;
-                _provider = (IXmsApiProvider)ProviderFactory.GetProvider<XmsApiProvider>();
-                int ResultsToSkip = _provider.CreateSession(host, port, username, password, out ErrorDetails);
-                if (ResultsToSkip != 0)
+                string errorDetails;
+                provider = (IXmsApiProvider)ProviderFactory.GetProvider<XmsApiProvider>();
+                int resultCode = provider.CreateSession(host, port, username, password, out errorDetails);
+                if (resultCode != 0)
                 {
                     returnResults.FaxSent = false;
-                    returnResults.AddResultMessage("Login failed - " + ErrorDetails);
+                    returnResults.AddResultMessage("Login failed - " + errorDetails);
                     return returnResults;
                 }
 
-                string _messageId = string.Empty;
+                string firstMessageId = string.Empty;
                 foreach (FaxContact fc in helper.Recipients)
                 {
                     recipientName = fc.ContactName;
                     recipientCompany = fc.CompanyName;
                     recipientFaxNumber = fc.FaxNumber;
 
-                    _provider.CreateHoldMessage(faxSubject, faxNotes, serverTracking);
-                    _provider.AddRecipient(recipientName, recipientCompany, recipientEmailAddress, recipientFaxNumber, recipientLocale);
+                    provider.CreateHoldMessage(faxSubject, faxNotes, serverTracking);
+                    provider.AddRecipient(recipientName, recipientCompany, recipientEmailAddress, recipientFaxNumber, recipientLocale);
                     if (!helper.CoverPage.Equals("None"))
 
                     {
-                        _provider.AddCoverPage(helper.CoverPage);
+                        provider.AddCoverPage(helper.CoverPage);
                     }
-                    _provider.AddDocument(documentType, documentName, documentPath, binaryFile);
-                    messageID = _provider.SaveMessage();
+                    provider.AddDocument(documentType, documentName, documentPath, binaryFile);
+                    messageID = provider.SaveMessage();
 
                     if (messageID.Length > 0)
                     {
                         returnResults.FaxSent = true;
                         returnResults.AddResultMessage("Gardetec Server MessageId = " + messageID);
-                        if (_messageId == string.Empty)
+                        if (firstMessageId == string.Empty)
                         {
-                            _messageId = messageID;
+                            firstMessageId = messageID;
                         }
                     }
                 }
-                ((App)Application.Current).UpdateAnnotationKeys(_messageId);
+                ((App)Application.Current).UpdateAnnotationKeys(firstMessageId);
             } // end try
             catch (System.Exception ex)
             {
                 returnResults.FaxSent = false;
-                returnResults.AddResultMessage(recipientName + " - " + ex.Message.ToString());
+                returnResults.AddResultMessage(recipientName + " - " + ex.Message);
                 return returnResults;
             }
             return returnResults;
